@@ -1,0 +1,79 @@
+// Part of the device stand-in (see NativeMethods.cs and README): the state of the emulated panel.
+using System;
+
+namespace PanelDevice
+{
+    /// <summary>
+    /// The emulated panel: one device shared by every caller in the process. Reset() restores the
+    /// factory image.
+    /// </summary>
+    public static class EmulatedDevice
+    {
+        /// <summary>EEPROM address of the display type byte (bits 4-6: 1 = matrix panel).</summary>
+        public const int DispTypeAddress = 352;
+
+        /// <summary>Start of the backlight block in XRAM.</summary>
+        public const int BacklightBlock = 0x10;
+
+        internal static readonly object Sync = new object();
+
+        public static byte[] Xram { get; private set; }
+
+        public static byte[] Eeprom { get; private set; }
+
+        /// <summary>False makes DispDeviceOpen fail, as with no display unit.</summary>
+        public static bool DispConnected { get; set; }
+
+        public static bool DispOpen { get; internal set; }
+
+        /// <summary>The open XRAM handle, or zero.</summary>
+        public static IntPtr XramHandle { get; internal set; }
+
+        internal static int LastHandle;
+
+        /// <summary>Number of XRAM writes since the last reset.</summary>
+        public static int XramWrites { get; internal set; }
+
+        /// <summary>Current backlight level on the hardware scale (0 brightest, 100 darkest).</summary>
+        public static int BacklightLevel { get; set; }
+
+        /// <summary>Backlight level saved in the display unit.</summary>
+        public static int SavedBacklightLevel { get; set; }
+
+        static EmulatedDevice()
+        {
+            Reset();
+        }
+
+        /// <summary>Restores the factory image: matrix panel, manual backlight at full brightness.</summary>
+        public static void Reset()
+        {
+            lock (Sync)
+            {
+                Xram = new byte[256];
+                Eeprom = new byte[512];
+                Eeprom[DispTypeAddress] = 0x10;
+                SetBlock(BacklightBlock, 0x00, 100);
+                DispConnected = true;
+                DispOpen = false;
+                XramHandle = IntPtr.Zero;
+                XramWrites = 0;
+                BacklightLevel = 0;
+                SavedBacklightLevel = 0;
+            }
+        }
+
+        /// <summary>Writes a 16-byte XRAM block from its leading bytes, with its byte-sum checksum in byte 15.</summary>
+        public static void SetBlock(int start, params byte[] data)
+        {
+            Array.Clear(Xram, start, 16);
+            Array.Copy(data, 0, Xram, start, data.Length);
+            byte sum = 0;
+            for (int i = 0; i < 15; i++)
+            {
+                sum += Xram[start + i];
+            }
+            Xram[start + 15] = sum;
+        }
+    }
+}
