@@ -1,5 +1,6 @@
 // Part of the device stand-in (see NativeMethods.cs and README): the state of the emulated panel.
 using System;
+using System.Collections.Generic;
 
 namespace PanelDevice
 {
@@ -14,6 +15,9 @@ namespace PanelDevice
 
         /// <summary>Start of the backlight block in XRAM.</summary>
         public const int BacklightBlock = 0x10;
+
+        /// <summary>Start of the front USB block in XRAM (byte 0: stored setting, byte 1: effective state).</summary>
+        public const int FrontUsbBlock = 32;
 
         internal static readonly object Sync = new object();
 
@@ -40,12 +44,18 @@ namespace PanelDevice
         /// <summary>Backlight level saved in the display unit.</summary>
         public static int SavedBacklightLevel { get; set; }
 
+        /// <summary>USB hub ports 129 and 130 of the display unit: 1 enabled, 0 disabled.</summary>
+        public static Dictionary<int, int> UsbHubPorts { get; private set; }
+
+        /// <summary>The flags of every ExitWindowsEx call since the last reset.</summary>
+        public static List<uint> ExitWindowsRequests { get; private set; }
+
         static EmulatedDevice()
         {
             Reset();
         }
 
-        /// <summary>Restores the factory image: matrix panel, manual backlight at full brightness.</summary>
+        /// <summary>Restores the factory image: matrix panel, manual backlight at full brightness, front USB enabled.</summary>
         public static void Reset()
         {
             lock (Sync)
@@ -54,6 +64,9 @@ namespace PanelDevice
                 Eeprom = new byte[512];
                 Eeprom[DispTypeAddress] = 0x10;
                 SetBlock(BacklightBlock, 0x00, 100);
+                SetBlock(FrontUsbBlock, 0x01, 0x01);
+                UsbHubPorts = new Dictionary<int, int> { { 129, 1 }, { 130, 1 } };
+                ExitWindowsRequests = new List<uint>();
                 DispConnected = true;
                 DispOpen = false;
                 XramHandle = IntPtr.Zero;

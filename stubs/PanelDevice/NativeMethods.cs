@@ -10,6 +10,11 @@ using PanelDevice;
 /// </summary>
 public static class NativeMethods
 {
+    public const int ER_SUCCESS = 0;
+
+    /// <summary>The device is busy (XRAM held by another handle).</summary>
+    public const int ER_USB2XX_POWER = -4;
+
     #region Display unit
 
     public static bool DispDeviceOpen()
@@ -96,6 +101,33 @@ public static class NativeMethods
         }
     }
 
+    /// <summary>Reads the state of a USB hub port (129, 130): 1 enabled, 0 disabled.</summary>
+    public static bool DispGetUSBHubDevice(int port, ref int value)
+    {
+        lock (EmulatedDevice.Sync)
+        {
+            if (!EmulatedDevice.DispOpen || !EmulatedDevice.UsbHubPorts.ContainsKey(port))
+            {
+                return false;
+            }
+            value = EmulatedDevice.UsbHubPorts[port];
+            return true;
+        }
+    }
+
+    public static bool DispSetUSBHubDevice(int port, int value)
+    {
+        lock (EmulatedDevice.Sync)
+        {
+            if (!EmulatedDevice.DispOpen || !EmulatedDevice.UsbHubPorts.ContainsKey(port) || (value != 0 && value != 1))
+            {
+                return false;
+            }
+            EmulatedDevice.UsbHubPorts[port] = value;
+            return true;
+        }
+    }
+
     #endregion
 
     #region FPGA XRAM
@@ -152,6 +184,46 @@ public static class NativeMethods
             Marshal.Copy(buffer, EmulatedDevice.Xram, (int)address, (int)size);
             EmulatedDevice.XramWrites++;
             return 0;
+        }
+    }
+
+    #endregion
+
+    #region Windows
+
+    public const uint TOKEN_ADJUST_PRIVILEGES = 0x0020;
+    public const uint TOKEN_QUERY = 0x0008;
+    public const int SE_PRIVILEGE_ENABLED = 0x0002;
+    public const string SE_SHUTDOWN_NAME = "SeShutdownPrivilege";
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct TOKEN_PRIVILEGES
+    {
+        public int PrivilegeCount;
+        public long Luid;
+        public int Attributes;
+    }
+
+    // The token calls run only on Windows (MachineControl skips them elsewhere).
+    [DllImport("advapi32.dll", SetLastError = true)]
+    public static extern bool OpenProcessToken(IntPtr processHandle, uint desiredAccess, out IntPtr tokenHandle);
+
+    [DllImport("advapi32.dll", SetLastError = true, CharSet = CharSet.Unicode)]
+    public static extern bool LookupPrivilegeValue(string systemName, string name, out long luid);
+
+    [DllImport("advapi32.dll", SetLastError = true)]
+    public static extern bool AdjustTokenPrivileges(IntPtr tokenHandle, bool disableAllPrivileges, ref TOKEN_PRIVILEGES newState, int bufferLength, IntPtr previousState, IntPtr returnLength);
+
+    [DllImport("kernel32.dll", SetLastError = true)]
+    public static extern bool CloseHandle(IntPtr handle);
+
+    /// <summary>Records the restart or shutdown request instead of carrying it out.</summary>
+    public static bool ExitWindowsEx(uint flags, int reason)
+    {
+        lock (EmulatedDevice.Sync)
+        {
+            EmulatedDevice.ExitWindowsRequests.Add(flags);
+            return true;
         }
     }
 
