@@ -19,6 +19,11 @@ namespace PanelDevice
         /// <summary>Start of the front USB block in XRAM (byte 0: stored setting, byte 1: effective state).</summary>
         public const int FrontUsbBlock = 32;
 
+        /// <summary>Starts of the serial port blocks in XRAM: runtime locks, COM1, COM2.</summary>
+        public const int UartRuntimeBlock = 0;
+        public const int Com1Block = 64;
+        public const int Com2Block = 80;
+
         internal static readonly object Sync = new object();
 
         public static byte[] Xram { get; private set; }
@@ -50,12 +55,21 @@ namespace PanelDevice
         /// <summary>The flags of every ExitWindowsEx call since the last reset.</summary>
         public static List<uint> ExitWindowsRequests { get; private set; }
 
+        /// <summary>COM1 function registers (wRi is not kept: it is sensed on each read).</summary>
+        public static NativeMethods.FPGA_COM1_FUNC_INF Com1 { get; set; }
+
+        /// <summary>COM2 function registers (wRi is not kept: it is sensed on each read).</summary>
+        public static NativeMethods.FPGA_COM2_FUNC_INF Com2 { get; set; }
+
+        /// <summary>True makes the sensed RI line of both ports read 0 always, as on a faulty port.</summary>
+        public static bool RiLineStuck { get; set; }
+
         static EmulatedDevice()
         {
             Reset();
         }
 
-        /// <summary>Restores the factory image: matrix panel, manual backlight at full brightness, front USB enabled.</summary>
+        /// <summary>Restores the factory image: matrix panel, manual backlight at full brightness, front USB enabled, serial ports free.</summary>
         public static void Reset()
         {
             lock (Sync)
@@ -67,6 +81,12 @@ namespace PanelDevice
                 SetBlock(FrontUsbBlock, 0x01, 0x01);
                 UsbHubPorts = new Dictionary<int, int> { { 129, 1 }, { 130, 1 } };
                 ExitWindowsRequests = new List<uint>();
+                // Ports free (runtime block all zero); RS-422, RI, 4 wire, echo, 8 bit, 9600 bps.
+                SetBlock(Com1Block, 0x89, 0x03, 0x01, 0x00, 240, 0);
+                SetBlock(Com2Block, 0, 0, 0, 0, 0, 0, 0x89, 0x03, 0x01, 240, 0);
+                Com1 = new NativeMethods.FPGA_COM1_FUNC_INF { wRiState = 1, byTxOff = 1, wTransferDataLen = 3, dwDivisor = 240 };
+                Com2 = new NativeMethods.FPGA_COM2_FUNC_INF { wRiState = 1, byTxOff = 1, wTransferDataLen = 3, dwDivisor = 240 };
+                RiLineStuck = false;
                 DispConnected = true;
                 DispOpen = false;
                 XramHandle = IntPtr.Zero;
@@ -74,6 +94,14 @@ namespace PanelDevice
                 BacklightLevel = 0;
                 SavedBacklightLevel = 0;
             }
+        }
+
+        /// <summary>
+        /// The sensed RI line of a healthy port: 8 exactly when VCC is off and RI is disabled.
+        /// </summary>
+        internal static ushort SenseRi(ushort vccState, ushort riState)
+        {
+            return (ushort)(!RiLineStuck && vccState == 0 && riState == 0 ? 8 : 0);
         }
 
         /// <summary>Writes a 16-byte XRAM block from its leading bytes, with its byte-sum checksum in byte 15.</summary>

@@ -189,6 +189,84 @@ public static class NativeMethods
 
     #endregion
 
+    #region FPGA COM ports
+
+    /// <summary>COM1 function registers. wRi is the sensed RI line (read only).</summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public struct FPGA_COM1_FUNC_INF
+    {
+        public ushort wRi;
+        public ushort wSwitch;
+        public ushort wVccState;
+        public ushort wRiState;
+        public byte byTxOff;
+        public ushort wAutoTxState;
+        public ushort wNoEchoState;
+        public ushort wParityState;
+        public ushort wStopBitLength;
+        public ushort wTransferDataLen;
+        public ushort wLEDState;
+        public ushort wTermCtrlState;
+        public uint dwDivisor;
+    }
+
+    /// <summary>COM2 function registers. wRi is the sensed RI line (read only).</summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public struct FPGA_COM2_FUNC_INF
+    {
+        public ushort wRi;
+        public ushort wSwitch;
+        public ushort wVccState;
+        public ushort wRiState;
+        public byte byTxOff;
+        public ushort wAutoTxState;
+        public ushort wNoEchoState;
+        public ushort wParityState;
+        public ushort wStopBitLength;
+        public ushort wTransferDataLen;
+        public uint dwDivisor;
+    }
+
+    public static int FpgaGetCOM1Func(ref FPGA_COM1_FUNC_INF info)
+    {
+        lock (EmulatedDevice.Sync)
+        {
+            info = EmulatedDevice.Com1;
+            info.wRi = EmulatedDevice.SenseRi(info.wVccState, info.wRiState);
+            return 0;
+        }
+    }
+
+    public static int FpgaSetCOM1Func(ref FPGA_COM1_FUNC_INF info)
+    {
+        lock (EmulatedDevice.Sync)
+        {
+            EmulatedDevice.Com1 = info;
+            return 0;
+        }
+    }
+
+    public static int FpgaGetCOM2Func(ref FPGA_COM2_FUNC_INF info)
+    {
+        lock (EmulatedDevice.Sync)
+        {
+            info = EmulatedDevice.Com2;
+            info.wRi = EmulatedDevice.SenseRi(info.wVccState, info.wRiState);
+            return 0;
+        }
+    }
+
+    public static int FpgaSetCOM2Func(ref FPGA_COM2_FUNC_INF info)
+    {
+        lock (EmulatedDevice.Sync)
+        {
+            EmulatedDevice.Com2 = info;
+            return 0;
+        }
+    }
+
+    #endregion
+
     #region Windows
 
     public const uint TOKEN_ADJUST_PRIVILEGES = 0x0020;
