@@ -249,6 +249,7 @@ namespace TaskChanger
             var areaString = IniFileUtility.GetStringFromIniFile(App.OptionIniPath, IniFileResource.INI_SECTION_PUSH, IniFileResource.INI_KEY_AREA);
 
             var isSelect = false;
+            _defaultOptionInfo.areaIndex = -1;
             for (var i = 0; i < (int)Area.AREA_NUM; i++)
             {
                 if (areaString == AREA_STRING[i])
