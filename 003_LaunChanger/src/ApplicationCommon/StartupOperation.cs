@@ -151,7 +151,7 @@ namespace ApplicationCommon
                         break;
                     }
 
-                    if (aStartupInformations[i].stType == StartupType.Process)
+                    if (aStartupInformations[i].stType == StartupInformation.StartupType.TYPE_EXE)
                     {
                         // A process entry with no path is skipped, and the list carries on with
                         // the next step.
@@ -172,7 +172,7 @@ namespace ApplicationCommon
 
                     // Every entry that is not a process is treated as a pause.
                     int iTimeMillisecond = 0;
-                    if (aStartupInformations[i].tuUnit == TimeUnit.Millisecond)
+                    if (aStartupInformations[i].tuUnit == StartupInformation.TimeUnit.TIME_MSEC)
                     {
                         iTimeMillisecond = aStartupInformations[i].iTime;
                     }

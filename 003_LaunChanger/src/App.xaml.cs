@@ -1,0 +1,414 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows;
+using System.Windows.Interop;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+using System.Windows.Threading;
+using ApplicationCommon;
+using LaunChanger.Properties;
+
+namespace LaunChanger
+{
+    /// <summary>
+    /// App.xaml の相互作用ロジック
+    /// </summary>
+    public partial class App : Application
+    {
+        #region 定数・列挙型
+
+        /// <summary>
+        /// 言語ファイルが無いときに使う言語（英語）
+        /// </summary>
+        private const int DEFAULT_LANGUAGE = 1033;
+
+        /// <summary>
+        /// 色が読めなかったときの色
+        /// </summary>
+        private static readonly Color FALLBACK_COLOR = Colors.Black;
+
+        /// <summary>メッセージボックスのボタン</summary>
+        public enum ButtonType { OK, OK_CANCEL, YES_NO, YES_NO_CANCEL }
+
+        /// <summary>メッセージボックスのアイコン</summary>
+        public enum IconType { ERROR, QUESTION, WARNING }
+
+        /// <summary>メッセージボックスの結果</summary>
+        public enum ResultType { OK, CANCEL, YES, NO }
+
+        /// <summary>ツールメニューのツールチップの種類（ツールiniの [COMMON] TooltipType）</summary>
+        public enum ToolTipType { TYPE_NAME, TYPE_TEXT, TYPE_OPTION }
+
+        /// <summary>ツールチップを表示する側</summary>
+        public enum ToolTipDisplayType { DISPLAY_LEFT, DISPLAY_RIGHT }
+
+        #endregion
+
+        #region メンバ変数
+
+        /// <summary>
+        /// 起動したソフトウェアキーボード
+        /// </summary>
+        private static Process _keyboardProcess;
+
+        #endregion
+
+        #region プロパティ
+
+        /// <summary>
+        /// iniファイルのフォルダ（実行ファイルと同じ場所、区切り文字で終わる）
+        /// </summary>
+        public static string IniFileDirectory
+        {
+            get { return IniFileUtility.GetAbsolutePath(IniFileResource.INI_FILE_FOLDER_NAME + Path.DirectorySeparatorChar); }
+        }
+
+        /// <summary>
+        /// Option.ini のパス
+        /// </summary>
+        public static string OptionIniPath
+        {
+            get { return IniFileDirectory + IniFileResource.INI_FILE_NAME_OPTION + IniFileResource.INI_FILE_EXTENSION; }
+        }
+
+        /// <summary>
+        /// Startup.ini（起動時に実行するリスト）のパス
+        /// </summary>
+        public static string StartupIniPath
+        {
+            get { return IniFileDirectory + IniFileResource.INI_FILE_NAME_STARTUP + IniFileResource.INI_FILE_EXTENSION; }
+        }
+
+        #endregion
+
+        #region 色・文字列・画像
+
+        /// <summary>
+        /// 通常時の色を取得する
+        /// </summary>
+        public static Color GetNormalColor(string section, string key)
+        {
+            return GetColor(IniFileDirectory + IniFileResource.INI_FILE_NAME_NORMAL_COLOR + IniFileResource.INI_FILE_EXTENSION, section, key);
+        }
+
+        /// <summary>
+        /// 選択時の色を取得する
+        /// </summary>
+        public static Color GetSelectColor(string section, string key)
+        {
+            return GetColor(IniFileDirectory + IniFileResource.INI_FILE_NAME_SELECT_COLOR + IniFileResource.INI_FILE_EXTENSION, section, key);
+        }
+
+        /// <summary>
+        /// 上から下へのグラデーションブラシを作成する
+        /// </summary>
+        public static LinearGradientBrush GetVerticalLinearBrush(Color top, Color bottom)
+        {
+            return new LinearGradientBrush(top, bottom, new Point(0.5, 0), new Point(0.5, 1));
+        }
+
+        /// <summary>
+        /// 左・中央・右の3色の横方向グラデーションブラシを作成する
+        /// </summary>
+        public static LinearGradientBrush GetHorizontalLinearBrush(Color left, Color center, Color right)
+        {
+            GradientStopCollection stops = new GradientStopCollection();
+            stops.Add(new GradientStop(left, 0));
+            stops.Add(new GradientStop(center, 0.5));
+            stops.Add(new GradientStop(right, 1));
+            return new LinearGradientBrush(stops, new Point(0, 0.5), new Point(1, 0.5));
+        }
+
+        /// <summary>
+        /// UI言語の言語ファイルから文字列を取得する（UI言語のファイルが無いときは英語）
+        /// </summary>
+        public static string GetLocalizeString(string section, string key)
+        {
+            string path = GetLanguageIniPath(IniFileUtility.GetUserDefaultUILanguage());
+            if (!File.Exists(path))
+            {
+                path = GetLanguageIniPath(DEFAULT_LANGUAGE);
+            }
+
+            return IniFileUtility.GetStringFromIniFile(path, section, key);
+        }
+
+        /// <summary>
+        /// 画像を読み込む（パスが空またはファイルが無いときはnull）
+        /// </summary>
+        public static BitmapImage GetBitmapImage(string path)
+        {
+            try
+            {
+                if (path == "" || !File.Exists(path))
+                {
+                    return null;
+                }
+
+                BitmapImage image = new BitmapImage();
+                image.BeginInit();
+                image.CacheOption = BitmapCacheOption.OnLoad;
+                image.UriSource = new Uri(path);
+                image.EndInit();
+                return image;
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// ファイルに関連付けられたアイコンを取得する（取得できないときはnull）
+        /// </summary>
+        public static BitmapSource GetIconImage(string path)
+        {
+            try
+            {
+                if (!File.Exists(path))
+                {
+                    return null;
+                }
+
+                using (System.Drawing.Icon icon = System.Drawing.Icon.ExtractAssociatedIcon(path))
+                {
+                    return Imaging.CreateBitmapSourceFromHIcon(icon.Handle, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                }
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// ツールiniの TooltipType の値（NAME / TEXT / OPTION）からツールチップの種類を取得する
+        /// </summary>
+        public static ToolTipType GetToolTipType(string value)
+        {
+            switch (value)
+            {
+                case "TEXT":
+                    return ToolTipType.TYPE_TEXT;
+                case "OPTION":
+                    return ToolTipType.TYPE_OPTION;
+                default:
+                    return ToolTipType.TYPE_NAME;
+            }
+        }
+
+        /// <summary>
+        /// アニメーションが有効か（[ANIMATION] Animation が "1"）
+        /// </summary>
+        public static bool IsEnableAnimation()
+        {
+            return IniFileUtility.GetStringFromIniFile(OptionIniPath, IniFileResource.INI_SECTION_ANIMATION, IniFileResource.INI_KEY_ANIMATION) == "1";
+        }
+
+        #endregion
+
+        #region メッセージボックス
+
+        /// <summary>
+        /// メッセージボックスを表示する
+        /// </summary>
+        /// <param name="owner">オーナーウィンドウ（nullのときはなし）</param>
+        /// <param name="title">タイトル</param>
+        /// <param name="message">メッセージ</param>
+        /// <param name="buttonType">ボタン</param>
+        /// <param name="iconType">アイコン</param>
+        /// <param name="isTopmost">オーナーなしで最前面に表示するか</param>
+        /// <returns>押されたボタン</returns>
+        public static ResultType ShowMessageBox(Window owner, string title, string message, ButtonType buttonType, IconType iconType, bool isTopmost)
+        {
+            MessageBoxButton button = buttonType == ButtonType.OK_CANCEL ? MessageBoxButton.OKCancel
+                                    : buttonType == ButtonType.YES_NO ? MessageBoxButton.YesNo
+                                    : buttonType == ButtonType.YES_NO_CANCEL ? MessageBoxButton.YesNoCancel
+                                    : MessageBoxButton.OK;
+            MessageBoxImage image = iconType == IconType.ERROR ? MessageBoxImage.Error
+                                  : iconType == IconType.QUESTION ? MessageBoxImage.Question
+                                  : MessageBoxImage.Warning;
+
+            MessageBoxResult result;
+            if (isTopmost || owner == null)
+            {
+                result = MessageBox.Show(message, title, button, image, MessageBoxResult.None, isTopmost ? MessageBoxOptions.DefaultDesktopOnly : MessageBoxOptions.None);
+            }
+            else
+            {
+                result = MessageBox.Show(owner, message, title, button, image);
+            }
+
+            switch (result)
+            {
+                case MessageBoxResult.Yes:
+                    return ResultType.YES;
+                case MessageBoxResult.No:
+                    return ResultType.NO;
+                case MessageBoxResult.OK:
+                    return ResultType.OK;
+                default:
+                    return ResultType.CANCEL;
+            }
+        }
+
+        #endregion
+
+        #region ウィンドウ・プロセス操作
+
+        /// <summary>
+        /// 連続タップ防止：アクティブなウィンドウへの入力を [LAUNCHER] DisableTime ミリ秒止める
+        /// </summary>
+        public static void DisableWindow()
+        {
+            Window window = Current == null ? null : Current.Windows.OfType<Window>().FirstOrDefault(w => w.IsActive);
+            int time;
+            int.TryParse(IniFileUtility.GetStringFromIniFile(OptionIniPath, IniFileResource.INI_SECTION_LAUNCHER, IniFileResource.INI_KEY_DISABLE_TIME), out time);
+            if (window == null || time <= 0)
+            {
+                return;
+            }
+
+            window.IsHitTestVisible = false;
+            DispatcherTimer timer = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(time) };
+            timer.Tick += (sender, e) =>
+            {
+                timer.Stop();
+                window.IsHitTestVisible = true;
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// ウィンドウがある液晶の範囲を取得する
+        /// </summary>
+        public static System.Drawing.Rectangle GetCurrentScreen(Window window)
+        {
+            return System.Windows.Forms.Screen.FromHandle(new WindowInteropHelper(window).Handle).Bounds;
+        }
+
+        /// <summary>
+        /// プログラムを起動する
+        /// </summary>
+        /// <param name="path">ファイル（フォルダ）のパス</param>
+        /// <param name="param">引数</param>
+        /// <param name="isMinimized">最小化で起動するか</param>
+        /// <param name="isWait">終了を待つか</param>
+        /// <returns>起動したプロセス（起動しなかったときはnull）</returns>
+        public static Process StartProcess(string path, string param, bool isMinimized, bool isWait)
+        {
+            string title = GetLocalizeString(IniFileResource.INI_SECTION_MESSAGE, LanguageResource.INI_KEY_WARNING_TITLE);
+
+            // ファイルの存在チェック
+            if (!Directory.Exists(path) && !File.Exists(path))
+            {
+                ShowMessageBox(null, title,
+                    GetLocalizeString(IniFileResource.INI_SECTION_MESSAGE, LanguageResource.INI_KEY_NOT_EXIST_MESSAGE) + "\n"
+                    + GetLocalizeString(IniFileResource.INI_SECTION_MESSAGE, LanguageResource.INI_KEY_FILE_PATH_STRING) + "=" + path,
+                    ButtonType.OK, IconType.WARNING, false);
+                return null;
+            }
+
+            // 空きメモリのチェック（[LAUNCHER] Memory MB より多く空いていること）
+            ulong memory;
+            ulong.TryParse(IniFileUtility.GetStringFromIniFile(OptionIniPath, IniFileResource.INI_SECTION_LAUNCHER, IniFileResource.INI_KEY_MEMORY), out memory);
+            if (!new MemoryManager(memory).IsExecuteApp())
+            {
+                ShowMessageBox(null, title,
+                    GetLocalizeString(IniFileResource.INI_SECTION_MESSAGE, LanguageResource.INI_KEY_MEMORY_LIMIT_MESSAGE),
+                    ButtonType.OK, IconType.WARNING, false);
+                return null;
+            }
+
+            try
+            {
+                ProcessStartInfo startInfo = new ProcessStartInfo(path, param);
+                startInfo.WindowStyle = isMinimized ? ProcessWindowStyle.Minimized : ProcessWindowStyle.Normal;
+                Process process = Process.Start(startInfo);
+                if (process != null && isWait)
+                {
+                    process.WaitForExit();
+                }
+                return process;
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// ソフトウェアキーボード（[KEYBOARD] Path）を起動する
+        /// </summary>
+        /// <param name="window">入力先のウィンドウ（起動後にアクティブに戻す）</param>
+        public static void StartSoftwareKeyboard(Window window)
+        {
+            if (_keyboardProcess != null && !_keyboardProcess.HasExited)
+            {
+                return;
+            }
+
+            string path = IniFileUtility.GetAbsolutePath(IniFileUtility.GetStringFromIniFile(OptionIniPath, IniFileResource.INI_SECTION_KEYBOARD, IniFileResource.INI_KEY_PATH));
+            try
+            {
+                _keyboardProcess = Process.Start(path);
+                window.Activate();
+            }
+            catch (Exception)
+            {
+                _keyboardProcess = null;
+            }
+        }
+
+        /// <summary>
+        /// 起動したソフトウェアキーボードを終了する
+        /// </summary>
+        public static void StopSoftwareKeyboard()
+        {
+            try
+            {
+                if (_keyboardProcess != null && !_keyboardProcess.HasExited)
+                {
+                    _keyboardProcess.Kill();
+                }
+            }
+            catch (Exception)
+            {
+            }
+            _keyboardProcess = null;
+        }
+
+        /// <summary>
+        /// 再起動シーケンスのトレース出力
+        /// </summary>
+        public static void TraceRestartSeq(string message)
+        {
+            Trace.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff") + " " + message);
+        }
+
+        #endregion
+
+        #region 内部処理
+
+        private static string GetLanguageIniPath(int language)
+        {
+            return IniFileDirectory + IniFileResource.LOCALE_FOLDER_NAME + Path.DirectorySeparatorChar + language + Path.DirectorySeparatorChar + IniFileResource.INI_FILE_NAME_LANGUAGE + IniFileResource.INI_FILE_EXTENSION;
+        }
+
+        private static Color GetColor(string path, string section, string key)
+        {
+            try
+            {
+                return (Color)ColorConverter.ConvertFromString(IniFileUtility.GetStringFromIniFile(path, section, key));
+            }
+            catch (Exception)
+            {
+                return FALLBACK_COLOR;
+            }
+        }
+
+        #endregion
+    }
+}
