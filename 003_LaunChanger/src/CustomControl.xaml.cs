@@ -476,7 +476,7 @@ namespace LaunChanger
             System.Windows.Media.Animation.DoubleAnimation offsetSlideAnimation = new System.Windows.Media.Animation.DoubleAnimation(start, end, new Duration(TimeSpan.FromSeconds(_slideTime)));
             offsetSlideAnimation.BeginTime = TimeSpan.FromSeconds(waitTime);
 
-            System.Windows.Media.Animation.Storyboard.SetTargetName(offsetSlideAnimation, this.controlBaseTranslate.Name);
+            System.Windows.Media.Animation.Storyboard.SetTargetName(offsetSlideAnimation, "controlBaseTranslate");
             System.Windows.Media.Animation.Storyboard.SetTargetProperty(offsetSlideAnimation, new PropertyPath("X"));
             storyboard.Children.Add(offsetSlideAnimation);
 
@@ -926,7 +926,7 @@ namespace LaunChanger
             offsetXAnimation = new System.Windows.Media.Animation.DoubleAnimation(_scale, 1.0, new Duration(TimeSpan.FromSeconds(_iniTime)));
             offsetXAnimation.BeginTime = TimeSpan.FromSeconds(_waitTime1);
 
-            System.Windows.Media.Animation.Storyboard.SetTargetName(offsetXAnimation, this.controlBaseScale.Name);
+            System.Windows.Media.Animation.Storyboard.SetTargetName(offsetXAnimation, "controlBaseScale");
             System.Windows.Media.Animation.Storyboard.SetTargetProperty(offsetXAnimation, new PropertyPath("ScaleX"));
             storyboard.Children.Add(offsetXAnimation);
 
@@ -935,7 +935,7 @@ namespace LaunChanger
             offsetYAnimation = new System.Windows.Media.Animation.DoubleAnimation(_scale, 1.0, new Duration(TimeSpan.FromSeconds(_iniTime)));
             offsetYAnimation.BeginTime = TimeSpan.FromSeconds(_waitTime1);
 
-            System.Windows.Media.Animation.Storyboard.SetTargetName(offsetYAnimation, this.controlBaseScale.Name);
+            System.Windows.Media.Animation.Storyboard.SetTargetName(offsetYAnimation, "controlBaseScale");
             System.Windows.Media.Animation.Storyboard.SetTargetProperty(offsetYAnimation, new PropertyPath("ScaleY"));
             storyboard.Children.Add(offsetYAnimation);
 
@@ -1166,7 +1166,7 @@ namespace LaunChanger
                     if (App.ShowMessageBox(Window.GetWindow(this),
                         App.GetLocalizeString(LaunChanger.Properties.IniFileResource.INI_SECTION_MESSAGE, LaunChanger.Properties.LanguageResource.INI_KEY_WARNING_TITLE),
                         App.GetLocalizeString(LaunChanger.Properties.IniFileResource.INI_SECTION_MESSAGE, LaunChanger.Properties.LanguageResource.INI_KEY_DELETE_ICON_MESSAGE),
-                        App.ButtonType.OK_CANCEL, App.IconType.WARNING, false) == App.ResultButtonType.OK)
+                        App.ButtonType.OK_CANCEL, App.IconType.WARNING, false) == App.ResultType.OK)
                     {
                         _programInfo[_clickIndex].ClearInformation();
                         SetData(_clickIndex);

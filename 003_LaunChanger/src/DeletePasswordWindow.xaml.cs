@@ -6,7 +6,7 @@ using System.Windows.Media.Animation;
 using System.Windows.Interop;
 using LaunChanger.Properties;
 using ApplicationCommon;
-using PasswordSecurity;
+using PasswordType = LaunChanger.PasswordSecurity.PasswordType;
 
 namespace LaunChanger
 {

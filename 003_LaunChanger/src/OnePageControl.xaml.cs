@@ -343,7 +343,7 @@ namespace LaunChanger
         private void CreateTextLabel(int toolTipIndex, ApplicationCommon.ProgramInformation info)
         {
             _labelList[toolTipIndex].Visibility = Visibility.Visible;
-
+            _labelList[toolTipIndex].Content = info.strName;
         }
 
         /// <summary>
