@@ -29,6 +29,11 @@ namespace LaunChanger
         /// </summary>
         private static readonly Color FALLBACK_COLOR = Colors.Black;
 
+        /// <summary>
+        /// 起動したプログラムのウィンドウができるまで待つ時間（ミリ秒）
+        /// </summary>
+        private const int PROCESS_IDLE_TIMEOUT = 5000;
+
         /// <summary>メッセージボックスのボタン</summary>
         public enum ButtonType { OK, OK_CANCEL, YES_NO, YES_NO_CANCEL }
 
@@ -336,6 +341,54 @@ namespace LaunChanger
             catch (Exception)
             {
                 return null;
+            }
+        }
+
+        /// <summary>
+        /// 起動したプログラムのウィンドウを起動オプションに従ってシェルの液晶に配置し、指定があれば最前面にする
+        /// </summary>
+        /// <param name="owner">シェルのウィンドウ</param>
+        /// <param name="process">起動したプロセス（null のときは何もしない）</param>
+        /// <param name="isTopmost">最前面にするか</param>
+        /// <param name="option">起動オプション（移動・移動して最大化・なし）</param>
+        public static void ArrangeProcessWindow(Window owner, Process process, bool isTopmost, ProgramInformation.StartProcessOption option)
+        {
+            if (process == null || (!isTopmost && option == ProgramInformation.StartProcessOption.None))
+            {
+                return;
+            }
+
+            try
+            {
+                // ウィンドウができるまで待つ（ウィンドウのないプログラムは例外になる）
+                process.WaitForInputIdle(PROCESS_IDLE_TIMEOUT);
+                IntPtr handle = process.HasExited ? IntPtr.Zero : WindowUtility.GetMainWindowHandle(process.Id);
+                if (handle == IntPtr.Zero)
+                {
+                    return;
+                }
+
+                System.Drawing.Rectangle screen = GetCurrentScreen(owner);
+                System.Drawing.Rectangle rect;
+                switch (option)
+                {
+                    case ProgramInformation.StartProcessOption.Move:
+                        WindowUtility.GetWindowRect(handle, out rect);
+                        WindowUtility.SetWindowPos(handle, SpecialWindowHandles.Top, new System.Drawing.Rectangle(screen.Location, rect.Size), SetWindowPosFlags.SWP_NOZORDER);
+                        break;
+                    case ProgramInformation.StartProcessOption.MoveAndResize:
+                        WindowUtility.SetWindowPos(handle, SpecialWindowHandles.Top, screen, SetWindowPosFlags.SWP_NOZORDER);
+                        WindowUtility.ShowWindowAsync(handle, SpecialWindowHandles.SW_MAXIMIZE);
+                        break;
+                }
+
+                if (isTopmost)
+                {
+                    WindowUtility.SetTopMost(handle);
+                }
+            }
+            catch (Exception)
+            {
             }
         }
 

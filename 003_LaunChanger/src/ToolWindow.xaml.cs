@@ -470,18 +470,12 @@ namespace LaunChanger
 			// case.
 			ManyPageControl manyPageControl = (ManyPageControl)currentToolControl.Content;
 
-			// 移動させる処理
+			// The page has already slid out when animation is on (its completion led here), so it is
+			// only hidden; animating it again would page back.
 			if (manyPageControl != null)
 			{
-				if (App.IsEnableAnimation())
-				{
-					manyPageControl.HideCubes(animationType);
-				}
-				else
-				{
-					// 現在のオブジェクトを非表示にする
-					manyPageControl.Visibility = System.Windows.Visibility.Collapsed;
-				}
+				// 現在のオブジェクトを非表示にする
+				manyPageControl.Visibility = System.Windows.Visibility.Collapsed;
 			}
 			
 			// 移動完了したオブジェクト
@@ -506,8 +500,7 @@ namespace LaunChanger
 				_currentPageNumber = _maxPageNumber;
 			}
 
-			// Both page directions create the new page with NEXT_ANIMATION and hide the old one
-			// with PREV_ANIMATION.
+			// Both page directions create the new page with NEXT_ANIMATION.
 			CreateManyPageControl(ManyPageControl.AnimationType.NEXT_ANIMATION);
 		}
 		#endregion
