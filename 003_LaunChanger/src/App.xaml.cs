@@ -58,9 +58,34 @@ namespace LaunChanger
         /// </summary>
         private static Process _keyboardProcess;
 
+        /// <summary>
+        /// 起動時に実行するリスト（Startup.ini）
+        /// </summary>
+        private static StartupOperation _startupOperation;
+
+        /// <summary>
+        /// 再起動を予約済みか
+        /// </summary>
+        private static bool _isRestartPending;
+
+        /// <summary>
+        /// 再起動後に最小化しないか（false のとき最小化）
+        /// </summary>
+        private static bool _restartNormal;
+
+        /// <summary>
+        /// 再起動後に表示する液晶
+        /// </summary>
+        private static System.Drawing.Rectangle _restartScreen;
+
         #endregion
 
         #region プロパティ
+
+        /// <summary>
+        /// 保守画面（カスタム・起動・設定）を通常画面へ戻すタイマー（[MODEPASS] EffectiveTime 分）
+        /// </summary>
+        public static ShellTimer ModePasswordTimer { get; private set; }
 
         /// <summary>
         /// iniファイルのフォルダ（実行ファイルと同じ場所、区切り文字で終わる）
@@ -439,6 +464,73 @@ namespace LaunChanger
         public static void TraceRestartSeq(string message)
         {
             Trace.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff") + " " + message);
+        }
+
+        #endregion
+
+        #region 起動・再起動
+
+        /// <summary>
+        /// 起動時の処理：起動リストをバックグラウンドで実行し、プライマリ液晶に通常画面を表示する
+        /// </summary>
+        private void Application_Startup(object sender, StartupEventArgs e)
+        {
+            int timeout;
+            int.TryParse(IniFileUtility.GetStringFromIniFile(OptionIniPath, IniFileResource.INI_SECTION_MODEPASS, IniFileResource.INI_KEY_EFFECTIVE_TIME), out timeout);
+            ModePasswordTimer = new ShellTimer(timeout, ModePasswordTimer_Tick);
+
+            _startupOperation = new StartupOperation();
+            _startupOperation.OnFinishStartup += () => TraceRestartSeq("OnFinishStartup");
+            _startupOperation.StartStartup(StartupIniPath, GetLocalizeString(IniFileResource.INI_SECTION_MESSAGE, LanguageResource.INI_KEY_WARNING_TITLE));
+
+            new NormalWindow(System.Drawing.Rectangle.Empty).Show();
+        }
+
+        /// <summary>
+        /// 保守画面の有効時間が切れたら通常画面へ戻す
+        /// </summary>
+        private static void ModePasswordTimer_Tick(object sender, EventArgs e)
+        {
+            CommonWindow window = Current.Windows.OfType<CommonWindow>().FirstOrDefault(w => w.IsVisible && !(w is NormalWindow));
+            if (window != null)
+            {
+                StopSoftwareKeyboard();
+                window.ShowNextWindow(WindowType.SHELL_NORMAL_WINDOW);
+            }
+            ModePasswordTimer.StopTimer();
+        }
+
+        /// <summary>
+        /// 解像度の変更時に、シェルを指定の液晶で作り直す
+        /// </summary>
+        /// <param name="isNormal">最小化されていなかったか（false のとき最小化で作り直す）</param>
+        /// <param name="screen">表示する液晶（空のときはプライマリ）</param>
+        /// <remarks>
+        /// これまでに作ったすべてのウィンドウから古い順に呼ばれるので、最後（現在のウィンドウ）の
+        /// 値を使い、作り直しは1回だけ行う。
+        /// </remarks>
+        public static void Application_Restart(bool isNormal, System.Drawing.Rectangle screen)
+        {
+            TraceRestartSeq("Application_Restart");
+            _restartNormal = isNormal;
+            _restartScreen = screen;
+            if (_isRestartPending)
+            {
+                return;
+            }
+
+            _isRestartPending = true;
+            Current.Dispatcher.BeginInvoke(new Action(() =>
+            {
+                TraceRestartSeq("Restart");
+                Window[] oldWindows = Current.Windows.OfType<Window>().ToArray();
+                new NormalWindow(_restartScreen, _restartNormal ? WindowState.Maximized : WindowState.Minimized).Show();
+                foreach (Window window in oldWindows)
+                {
+                    window.Close();
+                }
+                _isRestartPending = false;
+            }));
         }
 
         #endregion

@@ -360,7 +360,7 @@ namespace LaunChanger
             }
 
             //パスワードを復号
-            String decryptString = PasswordString.DecryptString(password, "PASSWORD_KEY_PLACEHOLDER");
+            String decryptString = PasswordString.DecryptString(password, PasswordSecurity.ENCRYPT_PASSWORD);
 
             //入力したパスワードと一致するか
             return passwordBox.Password == decryptString;

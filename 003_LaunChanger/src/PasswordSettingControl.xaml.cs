@@ -180,7 +180,7 @@ namespace LaunChanger
                 string password = ApplicationCommon.IniFileUtility.GetStringFromIniFile(App.OptionIniPath, sectionString, Properties.IniFileResource.INI_KEY_PASSWORD_MASK);
                 if (password != "")
                 {
-                    _password = ApplicationCommon.PasswordString.DecryptString(password, "USER_KEY_PLACEHOLDER");
+                    _password = ApplicationCommon.PasswordString.DecryptString(password, PasswordSecurity.ENCRYPT_PASSWORD);
                 }
             }
             catch (Exception)
@@ -497,7 +497,7 @@ namespace LaunChanger
 
             string sectionString = PasswordSecurity.GetTypeString(_type);
             // 新パスワードを保存
-            result &= ApplicationCommon.IniFileUtility.WriteStringToIniFile(App.OptionIniPath, sectionString, Properties.IniFileResource.INI_KEY_PASSWORD_MASK, ApplicationCommon.PasswordString.EncryptString(confirmTextBox.Password, "USER_KEY_PLACEHOLDER"));
+            result &= ApplicationCommon.IniFileUtility.WriteStringToIniFile(App.OptionIniPath, sectionString, Properties.IniFileResource.INI_KEY_PASSWORD_MASK, ApplicationCommon.PasswordString.EncryptString(confirmTextBox.Password, PasswordSecurity.ENCRYPT_PASSWORD));
             // 現在日時を保存
             result &= ApplicationCommon.IniFileUtility.WriteStringToIniFile(App.OptionIniPath, sectionString, Properties.IniFileResource.INI_KEY_DATE, DateTime.Today.ToString("yyyy/MM/dd"));
             return result;

@@ -302,7 +302,7 @@ namespace LaunChanger
                 messageTextBlock.Inlines.Add(new LineBreak());
                 messageTextBlock.Inlines.Add(changeMessage);
             }
-            else if (DateTime.Today <= expirationDate.AddDays(oldDuration * -1))
+            else if (expirationDate.AddDays(duration - oldDuration) <= DateTime.Today)
             {
                 //日付の警告
                 messageTextBlock.Visibility = Visibility.Visible;
@@ -505,7 +505,7 @@ namespace LaunChanger
                 return false;
             }
 
-            string password = PasswordString.DecryptString(encryptedPassword, "ENCRYPTION_KEY_PLACEHOLDER");
+            string password = PasswordString.DecryptString(encryptedPassword, PasswordSecurity.ENCRYPT_PASSWORD);
             return passwordBox.Password == password;
         }
     }
