@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Runtime.InteropServices;
-using System.Text;
+using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Interop;
@@ -24,20 +23,6 @@ namespace TaskChanger
         private const int SW_MINIMIZE = 6;
         private const int TRIGGER_SIZE = 40;
         private const string DESKTOP_TITLE = "Desktop";
-
-        private delegate bool EnumWindowsProc(IntPtr hWnd, IntPtr lParam);
-
-        [DllImport("user32.dll")]
-        private static extern bool EnumWindows(EnumWindowsProc lpEnumFunc, IntPtr lParam);
-
-        [DllImport("user32.dll")]
-        private static extern uint GetWindowThreadProcessId(IntPtr hWnd, out int lpdwProcessId);
-
-        [DllImport("user32.dll")]
-        private static extern bool IsWindowVisible(IntPtr hWnd);
-
-        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
-        private static extern int GetWindowText(IntPtr hWnd, StringBuilder lpString, int nMaxCount);
 
         private readonly Window _triggerWindow;
         private readonly DispatcherTimer _holdTimer = new DispatcherTimer();
@@ -125,18 +110,11 @@ namespace TaskChanger
             titleLabel.Content = "";
 
             var ownId = Process.GetCurrentProcess().Id;
-            EnumWindows((hWnd, lParam) =>
+            foreach (var window in WindowUtility.GetVisibleWindows().Where(w => w.Item2 != ownId))
             {
-                int pid;
-                GetWindowThreadProcessId(hWnd, out pid);
-                var sb = new StringBuilder(1024);
-                if (pid != ownId && IsWindowVisible(hWnd) && GetWindowText(hWnd, sb, sb.Capacity) > 0)
-                {
-                    _windows.Add(hWnd);
-                    AddTile(new CaptureControl(hWnd, sb.ToString(), GetScreenBounds));
-                }
-                return true;
-            }, IntPtr.Zero);
+                _windows.Add(window.Item1);
+                AddTile(new CaptureControl(window.Item1, window.Item3, GetScreenBounds));
+            }
             AddTile(new CaptureControl(IntPtr.Zero, DESKTOP_TITLE, GetScreenBounds));
 
             while (tilePanel.Children.Count % tilePanel.Columns != 0)

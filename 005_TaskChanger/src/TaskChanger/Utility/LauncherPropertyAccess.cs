@@ -1,9 +1,7 @@
-using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using System.Runtime.InteropServices;
-using System.Text;
+using ApplicationCommon;
 
 namespace TaskChanger.Utility
 {
@@ -13,20 +11,6 @@ namespace TaskChanger.Utility
     public class LauncherPropertyAccess
     {
         #region fields
-
-        private delegate bool EnumWindowsProc(IntPtr hWnd, IntPtr lParam);
-
-        [DllImport("user32.dll")]
-        private static extern bool EnumWindows(EnumWindowsProc lpEnumFunc, IntPtr lParam);
-
-        [DllImport("user32.dll")]
-        private static extern uint GetWindowThreadProcessId(IntPtr hWnd, out int lpdwProcessId);
-
-        [DllImport("user32.dll")]
-        private static extern bool IsWindowVisible(IntPtr hWnd);
-
-        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
-        private static extern int GetWindowText(IntPtr hWnd, StringBuilder lpString, int nMaxCount);
 
         private static readonly LauncherPropertyAccess _instance = new LauncherPropertyAccess();
 
@@ -55,19 +39,7 @@ namespace TaskChanger.Utility
             get
             {
                 var processIds = Process.GetProcessesByName(ProcessName).Select(p => p.Id).ToList();
-                var titles = new List<string>();
-                EnumWindows((hWnd, lParam) =>
-                {
-                    int pid;
-                    GetWindowThreadProcessId(hWnd, out pid);
-                    var sb = new StringBuilder(1024);
-                    if (processIds.Contains(pid) && IsWindowVisible(hWnd) && GetWindowText(hWnd, sb, sb.Capacity) > 0)
-                    {
-                        titles.Add(sb.ToString());
-                    }
-                    return true;
-                }, IntPtr.Zero);
-                return titles;
+                return WindowUtility.GetVisibleWindows().Where(w => processIds.Contains(w.Item2)).Select(w => w.Item3).ToList();
             }
         }
 
