@@ -480,7 +480,8 @@ namespace LaunChanger
             ModePasswordTimer = new ShellTimer(timeout, ModePasswordTimer_Tick);
 
             _startupOperation = new StartupOperation();
-            _startupOperation.OnFinishStartup += () => TraceRestartSeq("OnFinishStartup");
+            // 完了時にすることはないが、イベントは null チェックなしで発生するので購読しておく
+            _startupOperation.OnFinishStartup += () => { };
             _startupOperation.StartStartup(StartupIniPath, GetLocalizeString(IniFileResource.INI_SECTION_MESSAGE, LanguageResource.INI_KEY_WARNING_TITLE));
 
             new NormalWindow(System.Drawing.Rectangle.Empty).Show();

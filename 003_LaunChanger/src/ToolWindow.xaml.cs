@@ -470,6 +470,7 @@ namespace LaunChanger
 			// case.
 			ManyPageControl manyPageControl = (ManyPageControl)currentToolControl.Content;
 
+			// 移動させる処理
 			// The page has already slid out when animation is on (its completion led here), so it is
 			// only hidden; animating it again would page back.
 			if (manyPageControl != null)
