@@ -3,6 +3,7 @@ namespace BlBrightSet
     using System;
     using System.IO;
     using System.Windows.Controls;
+    using System.Windows.Input;
     using System.Windows.Media.Imaging;
 
     /// <summary>
@@ -48,6 +49,26 @@ namespace BlBrightSet
         internal void SetText(string text)
         {
             this.text.Text = text;
+        }
+
+        /// <summary>
+        /// 左ボタン押下でマウスをキャプチャする（ボタン外で離しても離したことを受け取るため）
+        /// </summary>
+        /// <param name="e">イベント引数</param>
+        protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
+        {
+            base.OnMouseLeftButtonDown(e);
+            this.CaptureMouse();
+        }
+
+        /// <summary>
+        /// 左ボタンを離したらマウスのキャプチャを解放する
+        /// </summary>
+        /// <param name="e">イベント引数</param>
+        protected override void OnMouseLeftButtonUp(MouseButtonEventArgs e)
+        {
+            base.OnMouseLeftButtonUp(e);
+            this.ReleaseMouseCapture();
         }
     }
 }
