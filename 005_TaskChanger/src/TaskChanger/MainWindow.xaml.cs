@@ -38,7 +38,9 @@ namespace TaskChanger
             InitializeColor();
             settingText.Text = App.GetLocalizeString(IniFileResource.INI_SECTION_SETTING, LanguageResource.INI_KEY_WINDOW_TITLE);
 
-            // The trigger is a nearly transparent top-most square that still takes the touch.
+            // The trigger is a nearly transparent top-most square (not fully transparent, so it is hit).
+            // A held mouse button or finger opens the list; a finger is timed by its own events,
+            // because a press made from a held finger reaches the mouse events only when it lifts.
             _triggerWindow = new Window
             {
                 WindowStyle = WindowStyle.None,
@@ -53,6 +55,9 @@ namespace TaskChanger
             _triggerWindow.MouseLeftButtonDown += (s, e) => _holdTimer.Start();
             _triggerWindow.MouseLeftButtonUp += (s, e) => _holdTimer.Stop();
             _triggerWindow.MouseLeave += (s, e) => _holdTimer.Stop();
+            _triggerWindow.TouchDown += (s, e) => _holdTimer.Start();
+            _triggerWindow.TouchUp += (s, e) => _holdTimer.Stop();
+            _triggerWindow.TouchLeave += (s, e) => _holdTimer.Stop();
             _holdTimer.Tick += (s, e) =>
             {
                 _holdTimer.Stop();
@@ -110,7 +115,7 @@ namespace TaskChanger
             titleLabel.Content = "";
 
             var ownId = Process.GetCurrentProcess().Id;
-            foreach (var window in WindowUtility.GetVisibleWindows().Where(w => w.Item2 != ownId))
+            foreach (var window in WindowUtility.GetVisibleWindows().Where(w => w.Item2 != ownId && WindowUtility.IsTaskWindow(w.Item1)))
             {
                 _windows.Add(window.Item1);
                 AddTile(new CaptureControl(window.Item1, window.Item3, GetScreenBounds));
