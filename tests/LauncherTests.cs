@@ -82,6 +82,7 @@ namespace Tests
 
             var option = ShippedData.ReadIni(IniFolder + IniFileResource.INI_FILE_NAME_OPTION + IniFileResource.INI_FILE_EXTENSION);
             // No password is set yet, so the mode change asks to set one instead of asking for it.
+            Assert.Equal("1", ShippedData.Value(option, IniFileResource.INI_SECTION_MODEPASS, IniFileResource.INI_KEY_USE));
             Assert.Equal("", ShippedData.Value(option, IniFileResource.INI_SECTION_MODEPASS, IniFileResource.INI_KEY_PASSWORD_MASK));
             int pages = int.Parse(ShippedData.Value(option, IniFileResource.INI_SECTION_LAUNCHER, IniFileResource.INI_KEY_PAGE_NUMBER));
             for (int page = 1; page <= pages; page++)

@@ -62,6 +62,11 @@ namespace LaunChanger
 
             int timeout;
             int.TryParse(IniFileUtility.GetStringFromIniFile(App.OptionIniPath, IniFileResource.INI_SECTION_PAGEPASS, IniFileResource.INI_KEY_EFFECTIVE_TIME), out timeout);
+            // The timer of an earlier window is stopped, so its tick cannot stop the new one.
+            if (_pagePasswordTimer != null)
+            {
+                _pagePasswordTimer.StopTimer();
+            }
             _pagePasswordTimer = new ShellTimer(timeout, this.PagePasswordTimer_Tick);
 
             int.TryParse(IniFileUtility.GetStringFromIniFile(App.OptionIniPath, IniFileResource.INI_SECTION_LAUNCHER, IniFileResource.INI_KEY_PAGE_NUMBER), out this._pageNumber);

@@ -86,12 +86,18 @@ namespace LaunChanger
         {
             if (!_info.bOkOnly)
             {
-                Process process = App.StartProcess(_info.strPath, _info.strParam, _info.bExecuteMinimized, _info.bWait);
+                Process process = App.StartProcess(_info.strPath, _info.strParam, _info.bExecuteMinimized, false);
                 App.ArrangeProcessWindow(_owner, process, false, _info.StartOption);
                 // 最前面のツールメニューで起動したプログラムが隠れないよう、最小化する
-                if (process != null && !_info.bWait)
+                if (process != null)
                 {
                     _tool.WindowState = WindowState.Minimized;
+                    // Wait のツールは、配置して前面に出してから終了を待ち、ツールメニューに戻る
+                    if (_info.bWait)
+                    {
+                        process.WaitForExit();
+                        _tool.WindowState = WindowState.Maximized;
+                    }
                 }
             }
 

@@ -290,7 +290,7 @@ namespace LaunChanger
         private bool IsUseChange()
         {
             bool current = false;
-            if (useComboBox.Visibility == Visibility.Visible && useComboBox.SelectedIndex == 0)
+            if (useComboBox.SelectedIndex == 0)
             {
                 current = true;
             }
