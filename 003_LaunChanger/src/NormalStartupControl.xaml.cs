@@ -182,8 +182,8 @@ namespace LaunChanger
             }
 
             // An exe row hides the time editor and shows the path editor; a wait row does the
-            // reverse. WaitButton_Push and GetStartupInformation rely on pathTextBox being visible
-            // exactly when the row is an exe row.
+            // reverse. GetStartupInformation reads the type back from detailButtonControl, which
+            // the detail popup leaves visible.
             if (info.stType == StartupInformation.StartupType.TYPE_EXE)
             {
                 timeTextBox.Visibility = Visibility.Hidden;
@@ -230,10 +230,9 @@ namespace LaunChanger
         /// <param name="info">起動するアプリケーションの情報格納用</param>
         public override void GetStartupInformation(ref StartupInformation info)
         {
-            // The row type is not stored in a field. It is read back from which editor is visible,
-            // so any code that hides pathTextBox for another reason also turns the row into a wait
-            // entry.
-            if (pathTextBox.Visibility == Visibility.Visible)
+            // The row type is not stored in a field. It is read back from the detail button, which
+            // only the row type shows or hides; the detail popup hides pathTextBox, not this button.
+            if (detailButtonControl.Visibility == Visibility.Visible)
             {
                 info.stType = StartupInformation.StartupType.TYPE_EXE;
             }

@@ -148,9 +148,8 @@ namespace LaunChanger
                 unitComboBox.SelectedIndex = 1;
             }
 
-            // Whether the path box is visible is the row's type: GetStartupInformation reads it
-            // back from pathTextBox.Visibility, so these visibility settings must stay paired with
-            // the type.
+            // Whether the detail button is visible is the row's type: GetStartupInformation reads
+            // it back from detailButtonControl.Visibility, which the detail popup leaves alone.
             if (info.stType == ApplicationCommon.StartupInformation.StartupType.TYPE_EXE)
             {
                 timeTextBox.Visibility = Visibility.Hidden;
@@ -196,11 +195,11 @@ namespace LaunChanger
         }
         /// <summary>
         /// Rebuilds the entry from the current UI state rather than from stored fields: type from
-        /// path box visibility, unit from combo index, time parsed from text.
+        /// detail button visibility, unit from combo index, time parsed from text.
         /// </summary>
         public override void GetStartupInformation(ref ApplicationCommon.StartupInformation info)
         {
-            if (pathTextBox.Visibility == Visibility.Visible)
+            if (detailButtonControl.Visibility == Visibility.Visible)
             {
                 info.stType = ApplicationCommon.StartupInformation.StartupType.TYPE_EXE;
             }
@@ -293,8 +292,8 @@ namespace LaunChanger
             OnDeleteButtonPush(this, e);
         }
         /// <summary>
-        /// Toggles the row between program and pause; this visibility pair is what
-        /// GetStartupInformation later reads as the row's type.
+        /// Toggles the row between program and pause; the detail button's visibility set here is
+        /// what GetStartupInformation later reads as the row's type.
         /// </summary>
         private void WaitButton_Push(object sender, RoutedEventArgs e)
         {
