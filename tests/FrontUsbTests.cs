@@ -58,6 +58,14 @@ namespace Tests
         }
 
         [Fact]
+        public void SaveFrontUsbEnableFailsWhenAHubPortCannotBeSet()
+        {
+            EmulatedDevice.UsbHubPorts.Remove(129);
+
+            Assert.False(MachineControl.SaveFrontUsbEnable(false));
+        }
+
+        [Fact]
         public void SaveToABadBlockRebuildsItFromAllOnes()
         {
             EmulatedDevice.Xram[EmulatedDevice.FrontUsbBlock + 15]++;

@@ -162,9 +162,10 @@ namespace LaunChanger
             this.TouchDown += new EventHandler<TouchEventArgs>(CommonWindow_TouchDown);
             this.Loaded += new RoutedEventHandler(CommonWindow_Loaded);
             this.StateChanged += new EventHandler(CommonWindow_StateChanged);
-            // This is a static event, and nothing shown here unsubscribes from it, so every window
-            // ever created keeps receiving display changes.
+            // This is a static event, so a closed window unsubscribes and no longer receives
+            // display changes.
             Microsoft.Win32.SystemEvents.DisplaySettingsChanged += new EventHandler(SystemEvents_DisplaySettingsChanged);
+            this.Closed += (object sender, EventArgs e) => { Microsoft.Win32.SystemEvents.DisplaySettingsChanged -= SystemEvents_DisplaySettingsChanged; };
         }
 
         /// <summary>

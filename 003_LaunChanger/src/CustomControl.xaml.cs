@@ -793,7 +793,7 @@ namespace LaunChanger
             try
             {
                 // Source is assigned only after the bitmap has been built. If loading throws, the
-                // cube keeps whatever image it showed before.
+                // cube is left without an image.
                 System.Windows.Media.ImageSource bitmap = null;
                 if (info.strIcon == null ||info.strIcon == "")
                 {
@@ -804,7 +804,7 @@ namespace LaunChanger
                     else
                     {
                         // Extracting the icon fails for a path that does not exist. The catch
-                        // below absorbs that, and the slot is left without a new image.
+                        // below absorbs that, and the slot is left without an image.
                         Icon associatedIcon = Icon.ExtractAssociatedIcon(info.strPath);
 
                         bitmap
@@ -827,6 +827,7 @@ namespace LaunChanger
             }
             catch (Exception)
             {
+                cubeIcon.buttonImage.Source = null;
             }
         }
 
@@ -1140,15 +1141,14 @@ namespace LaunChanger
                 Microsoft.Win32.OpenFileDialog dialog = new OpenFileDialog();
                 if (dialog.ShowDialog() == true)
                 {
-                    // The path is kept in a field because the chooser window is modeless, and the
-                    // result arrives later in SelectTopmostWindow_Closed.
+                    // The path is kept in a field because the result arrives in
+                    // SelectTopmostWindow_Closed.
                     _fileName = dialog.FileName;
                     SelectTopmostWindow win = new SelectTopmostWindow(Window.GetWindow(this), _fileName);
                     win.Closed += SelectTopmostWindow_Closed;
-                    // Show rather than ShowDialog, so this method returns at once. _clickIndex
-                    // must not change before the chooser closes, or the file lands in whichever
-                    // slot was clicked last.
-                    win.Show();
+                    // ShowDialog, so no other cube can be clicked and _clickIndex cannot change
+                    // before the chooser closes.
+                    win.ShowDialog();
                 }
             }
             else

@@ -194,10 +194,13 @@ namespace LaunChanger
             HwndSource hwndSorce = HwndSource.FromHwnd(handle);
             hwndSorce.AddHook(new HwndSourceHook(WndProc));
 
-            Left = Owner.Left;
-            Top = Owner.Top;
-            Width = Owner.Width;
-            Height = Owner.Height;
+            if (Owner != null)
+            {
+                Left = Owner.Left;
+                Top = Owner.Top;
+                Width = Owner.Width;
+                Height = Owner.Height;
+            }
             WindowState = WindowState.Maximized;
         }
 

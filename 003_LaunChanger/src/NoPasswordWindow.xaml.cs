@@ -117,11 +117,14 @@ namespace LaunChanger
             source.AddHook(new HwndSourceHook(WndProc));
 
             // Copying the owner's bounds first places the window on the owner's monitor, so
-            // maximizing fills that screen.
-            Left = Owner.Left;
-            Top = Owner.Top;
-            Width = Owner.Width;
-            Height = Owner.Height;
+            // maximizing fills that screen. Without an owner it is maximized where it opened.
+            if (Owner != null)
+            {
+                Left = Owner.Left;
+                Top = Owner.Top;
+                Width = Owner.Width;
+                Height = Owner.Height;
+            }
             WindowState = WindowState.Maximized;
         }
 

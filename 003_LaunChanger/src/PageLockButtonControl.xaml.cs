@@ -123,10 +123,9 @@ namespace LaunChanger {
 
                     // LastIndexOf finds the last occurrence, so this only matches when the
                     // extension ends the path. For example, "a.png" has length 5, and ".png" has
-                    // length 4 and is found at index 1, so 5 - 4 == 1 and the check passes. If the
-                    // extension is not found, LastIndexOf returns -1, which can still equal the
-                    // difference when the path is one character shorter than the extension.
-                    if (path.Length - s.Length == strLength) {
+                    // length 4 and is found at index 1, so 5 - 4 == 1 and the check passes. An
+                    // extension that is not found (-1) never matches.
+                    if (strLength != -1 && path.Length - s.Length == strLength) {
                         return true;
                     }
                 }
@@ -150,7 +149,7 @@ namespace LaunChanger {
 
                 // This is the same end-of-path rule as CheckImage, and the comparison ignores
                 // case. The first entry that matches wins, and an empty path never matches.
-                if (path.Length - _extensionStr[i].Length == strLength) {
+                if (strLength != -1 && path.Length - _extensionStr[i].Length == strLength) {
                     return true;
                 }
             }

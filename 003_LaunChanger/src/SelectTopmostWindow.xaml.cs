@@ -188,10 +188,13 @@ namespace LaunChanger
             HwndSource source = HwndSource.FromHwnd(handle);
             source.AddHook(new HwndSourceHook(WndProc));
 
-            this.Left = Owner.Left;
-            this.Top = Owner.Top;
-            this.Width = Owner.Width;
-            this.Height = Owner.Height;
+            if (Owner != null)
+            {
+                this.Left = Owner.Left;
+                this.Top = Owner.Top;
+                this.Width = Owner.Width;
+                this.Height = Owner.Height;
+            }
 
             this.WindowState = WindowState.Maximized;
         }

@@ -550,8 +550,7 @@ namespace LaunChanger
         /// <returns>true:成功/false:失敗</returns>
         public override bool SaveWindowInformation()
         {
-            SaveIniFile();
-            return true;
+            return SaveIniFile();
         }
         #endregion
     }

@@ -163,7 +163,8 @@ namespace LaunChanger
 						if (process.ExitCode != 0)
 						{
 							// A nonzero exit code only sets the flag here. The constructor still
-							// builds the screen, and the window is closed once it has loaded.
+							// builds the screen, and the window is closed once it has loaded; the
+							// other callers close it at once.
 							_isClose = true;
 						}
 
@@ -225,11 +226,14 @@ namespace LaunChanger
 			hwndSource.AddHook(new HwndSourceHook(WndProc));
 
 			// 親ウィンドウの位置を元に、位置を調整する。
-			this.Left = this.Owner.Left;
-			this.Top = this.Owner.Top;
+			if (this.Owner != null)
+			{
+				this.Left = this.Owner.Left;
+				this.Top = this.Owner.Top;
 
-			this.Width = this.Owner.Width;
-			this.Height = this.Owner.Height;
+				this.Width = this.Owner.Width;
+				this.Height = this.Owner.Height;
+			}
 
 			this.WindowState = WindowState.Maximized;
 		}
@@ -397,6 +401,12 @@ namespace LaunChanger
 
 			// Createファイルを実行する。
 			CreateIniFile();
+			// 異常終了したら終了させる
+			if (_isClose)
+			{
+				this.Close();
+				return;
+			}
 
 			// Executeツールを表示する
 			ShowExecuteTool(intID);
@@ -680,6 +690,12 @@ namespace LaunChanger
 
 			// Createファイルを実行する。
 			CreateIniFile();
+			// 異常終了したら終了させる
+			if (_isClose)
+			{
+				this.Close();
+				return;
+			}
 
 			// ツール一覧に戻す
 			ShowSelectTool();

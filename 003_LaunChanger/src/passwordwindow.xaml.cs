@@ -334,10 +334,13 @@ namespace LaunChanger
             source.AddHook(new HwndSourceHook(WndProc));
 
             //Ownerと同じ位置・サイズにする
-            this.Left = this.Owner.Left;
-            this.Top = this.Owner.Top;
-            this.Width = this.Owner.Width;
-            this.Height = this.Owner.Height;
+            if (this.Owner != null)
+            {
+                this.Left = this.Owner.Left;
+                this.Top = this.Owner.Top;
+                this.Width = this.Owner.Width;
+                this.Height = this.Owner.Height;
+            }
             this.WindowState = WindowState.Maximized;
         }
 

@@ -596,9 +596,10 @@ namespace BlBrightSet
 
             // 書き込み前に現在の輝度を取得
             int bl1 = 1;
-            int blv = brightness;
+            int blv = BrightnessMax - brightness;
             // The current hardware level is read so it can be restored after saving. It is already
-            // in the inverted hardware scale, so it is passed back unchanged.
+            // in the inverted hardware scale, so it is passed back unchanged; if the read fails,
+            // the level being saved stays.
             NativeMethods.DispGetBLBrightness(ref bl1, ref blv);
 
             // 輝度を設定

@@ -72,9 +72,11 @@ namespace FrontUsbSet
                 }
             }
 
-            // The result of the save is ignored, so the dialog closes and any reboot still goes
-            // ahead even if the write failed.
-            MachineControl.SaveFrontUsbEnable(Enabled);
+            // A failed save keeps the window open and skips the reboot.
+            if (MachineControl.SaveFrontUsbEnable(Enabled) == false)
+            {
+                return false;
+            }
 
             if (rebootOption)
             {

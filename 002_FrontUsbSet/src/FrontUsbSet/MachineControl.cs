@@ -222,6 +222,7 @@ namespace FrontUsbSet
                 result = true;
             }
             else {
+                result = false;
                 if (NativeMethods.DispResetPipe() == false) {
                     NativeMethods.DispResetDevice();
                 }
@@ -437,6 +438,7 @@ namespace FrontUsbSet
                 result = true;
             }
             else {
+                result = false;
                 if (NativeMethods.DispResetPipe() == false) {
                     NativeMethods.DispResetDevice();
                 }

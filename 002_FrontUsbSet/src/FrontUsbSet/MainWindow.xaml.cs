@@ -45,7 +45,7 @@ namespace FrontUsbSet
         private void OkBtn_Click(object sender, RoutedEventArgs e)
         {
             // The window stays open when OnOk returns false, which happens when the confirm dialog
-            // is dismissed without Yes or No.
+            // is dismissed without Yes or No, or when the save fails.
             if (client.OnOk(this)) {
                 Close();
             }

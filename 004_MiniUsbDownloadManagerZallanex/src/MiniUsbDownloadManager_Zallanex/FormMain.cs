@@ -137,7 +137,7 @@ namespace MiniUsbDownloadManager_Zallanex
                 {
                     Logs.Log(string.Format("The registry subkey \"{0}\" does NOT exist", registryRTPB));
                     Logs.Log("Try to create the registry subkey...");
-                    Registry.LocalMachine.CreateSubKey(@"Software\RTPB");
+                    Registry.LocalMachine.CreateSubKey(@"Software\RTPB").Close();
                     Logs.Log(string.Format("The registry subkey \"{0}\" created.", registryRTPB));
                 }
                 else

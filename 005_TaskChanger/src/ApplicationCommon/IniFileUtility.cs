@@ -291,9 +291,12 @@ namespace ApplicationCommon
                     return;
                 }
 
-                // The read-only flag is cleared on the backup, which then keeps the backup as it
-                // was; the overwrite flag allows the copy to replace the current file.
-                AwakeReadOnly(strFilePath + BACKUP_FILE);
+                // The read-only flag is cleared on the current file, if there is one, so that the
+                // overwrite flag lets the copy replace it.
+                if (File.Exists(strFilePath) == true)
+                {
+                    AwakeReadOnly(strFilePath);
+                }
 
                 File.Copy(strFilePath + BACKUP_FILE, strFilePath, true);
             }
@@ -330,14 +333,13 @@ namespace ApplicationCommon
         {
             // The buffer holds 8192 bytes but the API is told 4096, so the reported size never
             // exceeds the array. Names come back separated by NUL characters and the list ends
-            // with a double NUL; trimming the trailing NULs before splitting keeps empty entries
-            // out of the result.
+            // with a double NUL; empty entries are dropped, so a file with no sections gives an
+            // empty array.
             uint maxBuffer = 4096; byte[] bytes = new byte[maxBuffer * 2];
             uint bytesReturned = GetPrivateProfileSectionNames(bytes, maxBuffer, iniFilePath);
-            // The buffer is decoded as ASCII, so section names with non-ASCII characters do not
-            // come back as written in the file.
-            string wTmp = System.Text.Encoding.ASCII.GetString(bytes);
-            return wTmp.Trim('\0').Split('\0');
+            // The ANSI API writes the names in the system code page, so they are decoded with it.
+            string wTmp = System.Text.Encoding.Default.GetString(bytes);
+            return wTmp.Trim('\0').Split(new char[] { '\0' }, StringSplitOptions.RemoveEmptyEntries);
         }
     }
 }

@@ -58,6 +58,9 @@ namespace TaskChanger
         [DllImport("user32.dll")]
         private static extern bool IsIconic(IntPtr hWnd);
 
+        [DllImport("kernel32.dll")]
+        private static extern bool CloseHandle(IntPtr hObject);
+
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
         private static extern int GetWindowText(IntPtr hWnd, StringBuilder lpString, int nMaxCount);
 
@@ -243,6 +246,13 @@ namespace TaskChanger
             {
                 image = null;
             }
+            finally
+            {
+                if (p != null)
+                {
+                    p.Dispose();
+                }
+            }
 
             return image;
         }
@@ -277,9 +287,10 @@ namespace TaskChanger
                     string x = drive.ToString().Remove(2);
                     QueryDosDevice(x, strSBuilder, 1024);
 
-                    // Only a prefix match counts, so a device name that appears elsewhere in the
-                    // path is not taken as the drive.
-                    if (sb.ToString().IndexOf(strSBuilder.ToString()) == 0)
+                    // Only a prefix match up to a path separator counts, so a device name that
+                    // appears elsewhere in the path, or that begins a longer one, is not taken as
+                    // the drive.
+                    if (sb.ToString().IndexOf(strSBuilder.ToString() + "\\") == 0)
                     {
                         fullPathName = sb.ToString().Replace(strSBuilder.ToString(), x);
                         // The first matching drive wins.
@@ -287,6 +298,7 @@ namespace TaskChanger
                     }                    
                 }
             }
+            CloseHandle(hProcess);
 
             return fullPathName;
         }

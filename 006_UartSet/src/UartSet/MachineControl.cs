@@ -730,6 +730,9 @@ namespace UartSet {
 					}
 				}
 			}
+			if (ret != 0) {
+				retmcn = false;
+			}
 			// False if any read, write or close step failed, even if the other port's block was
 			// saved.
 			return retmcn;

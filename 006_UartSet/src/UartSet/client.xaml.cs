@@ -67,10 +67,11 @@ namespace UartSet {
 			NativeMethods.FPGA_COM2_FUNC_INF com2fnc = new NativeMethods.FPGA_COM2_FUNC_INF();
 			portSet1.GetControl(ref com1fnc);
 			portSet2.GetControl(ref com2fnc);
-			MachineControl.SaveToXram(com1runtime, com1fnc, com2runtime, com2fnc);
-			MachineControl.SetUartState(com1runtime, com1fnc, com2runtime, com2fnc, ref result);
-			// The page is marked unchanged whatever result SetUartState returns.
-			changed = false;
+			bool saved = MachineControl.SaveToXram(com1runtime, com1fnc, com2runtime, com2fnc);
+			saved &= MachineControl.SetUartState(com1runtime, com1fnc, com2runtime, com2fnc, ref result);
+			// The page stays marked changed when saving or setting the ports fails, so the edits
+			// can be applied again.
+			changed = !saved;
 
 			RaiseChangedEvent();
 		}

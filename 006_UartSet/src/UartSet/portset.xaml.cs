@@ -144,6 +144,10 @@ namespace UartSet {
 		// --- private method -----
 		private void SetControl(bool runtime, COM_FUNC_COMMON_INF comfnc) {
 			if (!runtime) {
+				// Cleared so that checking the port type below always runs its Checked handler,
+				// which locks the controls that type does not use.
+				rs232Rbtn.IsChecked = false;
+				rs4xxRbtn.IsChecked = false;
 				rs232Rbtn.IsEnabled = true;
 				rs4xxRbtn.IsEnabled = true;
 				vccriLbl.IsEnabled = true;
