@@ -14,8 +14,8 @@ namespace BlBrightSet
     {
         bool initialized = false;
         bool changed = false;
-        int defaultAutoLevel = 0;
-        int defaultBrightness = 100;
+        int defaultAutoLevel = MachineControl.AutoLevelManual;
+        int defaultBrightness = MachineControl.BrightnessMax;
 
         internal static readonly RoutedEvent ChangedEvent = EventManager.RegisterRoutedEvent("Changed", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(Client));
 
@@ -62,7 +62,7 @@ namespace BlBrightSet
                 RaiseChangedEvent();
             }
 
-            if (disptype == 0)
+            if (disptype == MachineControl.TpTypeAnalog)
             {
                 this.uCBrightness.Brightness = this.defaultBrightness;
                 this.rbtnManual.IsChecked = true;
@@ -75,7 +75,7 @@ namespace BlBrightSet
                 this.uCBrightness.Brightness = this.defaultBrightness;
                 // Only auto levels 1 to 3 select Auto; zero, negatives or anything above 3 fall
                 // back to Manual.
-                if ((this.defaultAutoLevel <= 0) || (this.defaultAutoLevel > 3))
+                if ((this.defaultAutoLevel <= MachineControl.AutoLevelManual) || (this.defaultAutoLevel > MachineControl.AutoLevelMax))
                 {
                     this.rbtnManual.IsChecked = true;
                     this.uCBrightness.UpdateEnable = true;
@@ -103,7 +103,7 @@ namespace BlBrightSet
         {
             if (this.rbtnManual.IsChecked == true)
             {   // 手動設定のほうにチェック
-                this.defaultAutoLevel = 0;
+                this.defaultAutoLevel = MachineControl.AutoLevelManual;
                 this.defaultBrightness = this.uCBrightness.Brightness;
 
                 // 現在のレベルに設定
@@ -137,7 +137,7 @@ namespace BlBrightSet
 
             // Brightness is set directly only in manual mode; with an auto level stored, the
             // service is left to adjust it.
-            if (this.defaultAutoLevel == 0)
+            if (this.defaultAutoLevel == MachineControl.AutoLevelManual)
             {
                 MachineControl.SetBrightness(this.defaultBrightness);   // 保存しておいた輝度を設定する
             }
@@ -189,9 +189,9 @@ namespace BlBrightSet
             // brightness written with the auto level stays the saved one.
             this.uCBrightness.Brightness = this.defaultBrightness;
             // Level 0 means manual, so switching to Auto without a level starts at level 2.
-            if (this.uCAutoLevel.AutoLevel == 0)
+            if (this.uCAutoLevel.AutoLevel == MachineControl.AutoLevelManual)
             {
-                this.uCAutoLevel.AutoLevel = 2;
+                this.uCAutoLevel.AutoLevel = MachineControl.AutoLevelStandard;
             }
 
             if (this.initialized == true)
@@ -253,7 +253,7 @@ namespace BlBrightSet
                 if (this.rbtnManual.IsChecked == true)
                 {   // 手動設定
                     // Level 0 is stored so the service treats the setting as manual.
-                    MachineControl.SaveToXram(0, uCBrightness.Brightness);  // XRAMに設定を保存
+                    MachineControl.SaveToXram(MachineControl.AutoLevelManual, uCBrightness.Brightness);  // XRAMに設定を保存
                     MachineControl.SetEventToService(); // サービスにイベントを投げる
 
                     // The service is notified before the brightness is set, with a short pause

@@ -252,7 +252,7 @@ namespace BlBrightSet
             if (0 == iret)
             {
                 // The block is 16 bytes. The last byte holds the checksum of the first 15.
-                Marshal.Copy(ptr, oldVal, 0, 16);
+                Marshal.Copy(ptr, oldVal, 0, (int)XramBlBlockSize);
 
                 byte chkSum = GetCheckSum(oldVal, XramBlBlockSize - 1);
                 if (chkSum == oldVal[XramBlBlockSize - 1])
@@ -379,7 +379,7 @@ namespace BlBrightSet
             iret = NativeMethods.FpgaReadXRAM(handle, XramBlBlockStart, ptr, XramBlBlockSize);
             if (0 == iret)
             {
-                Marshal.Copy(ptr, oldVal, 0, 16);
+                Marshal.Copy(ptr, oldVal, 0, (int)XramBlBlockSize);
 
                 byte chkSum = GetCheckSum(oldVal, XramBlBlockSize - 1);
                 // A block whose checksum does not match is treated as all 0xFF. Other bytes of the
@@ -595,12 +595,12 @@ namespace BlBrightSet
             }
 
             // 書き込み前に現在の輝度を取得
-            int bl1 = 1;
-            int blv = BrightnessMax - brightness;
+            int backlightNo = 1;
+            int backlightLevel = BrightnessMax - brightness;
             // The current hardware level is read so it can be restored after saving. It is already
             // in the inverted hardware scale, so it is passed back unchanged; if the read fails,
             // the level being saved stays.
-            NativeMethods.DispGetBLBrightness(ref bl1, ref blv);
+            NativeMethods.DispGetBLBrightness(ref backlightNo, ref backlightLevel);
 
             // 輝度を設定
             NativeMethods.DispSetBLBrightness(1, BrightnessMax - brightness);
@@ -609,7 +609,7 @@ namespace BlBrightSet
             ret = NativeMethods.DispSaveBLBrightness();
 
             // 元の輝度に戻す
-            NativeMethods.DispSetBLBrightness(bl1, blv);
+            NativeMethods.DispSetBLBrightness(backlightNo, backlightLevel);
 
             if (false == ret)
             {

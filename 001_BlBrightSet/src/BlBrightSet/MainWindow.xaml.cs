@@ -64,9 +64,8 @@ namespace BlBrightSet
             this.applyBtn.IsEnabled = false;
 
             // 表示タイプの取得
-            int tpType = 0;
-            // The return value is not checked. If the read fails, tpType stays 0, which is
-            // TpTypeAnalog.
+            int tpType = MachineControl.TpTypeAnalog;
+            // The return value is not checked. If the read fails, tpType stays TpTypeAnalog.
             MachineControl.GetDispType(ref tpType);
 
             this.client.Initialize(tpType);

@@ -41,7 +41,7 @@ namespace BlBrightSet
         /// <summary>
         /// 最後に表示されていた値を退避する変数
         /// </summary>
-        private string oldText = 100.ToString(CultureInfo.CurrentCulture);
+        private string oldText = MachineControl.BrightnessMax.ToString(CultureInfo.CurrentCulture);
 
         /// <summary>
         /// コンストラクタ
@@ -136,7 +136,7 @@ namespace BlBrightSet
         private void Indicator_Changed(object sender, RoutedEventArgs e)
         {
             // Values outside 0 to 100 are neither applied nor reported.
-            if (0 > this.uCIndicator.IndicatorValue || 100 < this.uCIndicator.IndicatorValue)
+            if (0 > this.uCIndicator.IndicatorValue || MachineControl.BrightnessMax < this.uCIndicator.IndicatorValue)
             {
                 return;
             }
@@ -226,9 +226,9 @@ namespace BlBrightSet
 
             int value = this.uCIndicator.IndicatorValue + add_value;
 
-            if (100 < value)
+            if (MachineControl.BrightnessMax < value)
             {
-                value = 100;
+                value = MachineControl.BrightnessMax;
             }
             else if (0 > value)
             {
@@ -238,8 +238,8 @@ namespace BlBrightSet
             // Integer division truncates toward zero, so the clamped value snaps to a multiple of
             // the step. Example: with step 10, 57 becomes 50. With step -10, 37 becomes 30. With
             // step ±1 nothing changes.
-            int mod = value / this.repeatAddValue;
-            value = this.repeatAddValue * mod;
+            int steps = value / this.repeatAddValue;
+            value = this.repeatAddValue * steps;
             this.uCIndicator.IndicatorValue = value;
         }
 
@@ -380,10 +380,10 @@ namespace BlBrightSet
                         txtValue.Text = this.oldText;
                         txtValue.Select(0, 3);
                     }
-                    else if (100 < value)
+                    else if (MachineControl.BrightnessMax < value)
                     {
                         // Values above 100 become "100" instead of the previous text.
-                        txtValue.Text = 100.ToString(CultureInfo.InvariantCulture);
+                        txtValue.Text = MachineControl.BrightnessMax.ToString(CultureInfo.InvariantCulture);
                         txtValue.Select(0, 3);
                     }
 
