@@ -26,7 +26,7 @@ namespace FrontUsbSet
 
         internal bool Enabled
         {
-            get { return enableRbtn.IsChecked == true ? true : false; }
+            get { return enableRbtn.IsChecked == true; }
         }
 
         #endregion

@@ -132,22 +132,22 @@ namespace FrontUsbSet
                 Thread.Sleep(1);
             }
 
-            byte[] BlockData = new byte[XramFrontUsbBlockSize];
-            IntPtr ptrReadBuff = Marshal.AllocHGlobal(16);
+            byte[] blockData = new byte[XramFrontUsbBlockSize];
+            IntPtr ptrReadBuff = Marshal.AllocHGlobal((int)XramFrontUsbBlockSize);
             apiresult = NativeMethods.FpgaReadXRAM(handle, XramFrontUsbBlockStart, ptrReadBuff, XramFrontUsbBlockSize);
             if (apiresult == NativeMethods.ER_SUCCESS) {
-                Marshal.Copy(ptrReadBuff, BlockData, 0, 16);
-                byte checkSum = GetCheckSum(BlockData, 15);
+                Marshal.Copy(ptrReadBuff, blockData, 0, (int)XramFrontUsbBlockSize);
+                byte checkSum = GetCheckSum(blockData, 15);
                 // On a checksum mismatch both outputs keep their failure value of true, and the
                 // method returns false.
-                if (checkSum == BlockData[15]) {
-                    if ((BlockData[0] & MachineControl.FrontUsbMask) == 0x00) {
+                if (checkSum == blockData[15]) {
+                    if ((blockData[0] & MachineControl.FrontUsbMask) == 0x00) {
                         setting = false;
                     }
                     else {
                         setting = true;
                     }
-                    if ((BlockData[1] & MachineControl.FrontUsbMask) == 0x00) {
+                    if ((blockData[1] & MachineControl.FrontUsbMask) == 0x00) {
                         current = false;
                     }
                     else {
@@ -321,21 +321,21 @@ namespace FrontUsbSet
 
             byte[] readData = new byte[XramFrontUsbBlockSize];
             byte[] writeData = new byte[XramFrontUsbBlockSize];
-            IntPtr ptrReadBuff = Marshal.AllocHGlobal(16);
+            IntPtr ptrReadBuff = Marshal.AllocHGlobal((int)XramFrontUsbBlockSize);
             apiresult = NativeMethods.FpgaReadXRAM(handle, XramFrontUsbBlockStart, ptrReadBuff, XramFrontUsbBlockSize);
             if (apiresult == NativeMethods.ER_SUCCESS) {
-                Marshal.Copy(ptrReadBuff, readData, 0, 16);
+                Marshal.Copy(ptrReadBuff, readData, 0, (int)XramFrontUsbBlockSize);
                 byte checkSum = GetCheckSum(readData, 15);
                 // A block that cannot be trusted, whether from a bad checksum or a failed read, is
                 // rebuilt from all 0xff before bit 0 of byte 0 is set or cleared.
                 if (checkSum != readData[15]) {
-                    for (int i = 0; i < 16; i++) {
+                    for (int i = 0; i < XramFrontUsbBlockSize; i++) {
                         readData[i] = 0xff;
                     }
                 }
                 readData.CopyTo(writeData, 0);
             } else {
-                for (int i = 0; i < 16; i++) {
+                for (int i = 0; i < XramFrontUsbBlockSize; i++) {
                     writeData[i] = 0xff;
                 }
             }
@@ -365,15 +365,15 @@ namespace FrontUsbSet
                     if (watchvalue < stopwatch) {
                         intervtime = (Int32.MaxValue - stopwatch) + watchvalue;
                     }
-                    if (intervtime >= DispApiTimeout) {
+                    if (intervtime >= FpgaApiTimeout) {
                         break;
                     }
                     Thread.Sleep(1);
                 }
                 return true;
             }
-            ptrReadBuff = Marshal.AllocHGlobal(16);
-            Marshal.Copy(writeData, 0, ptrReadBuff, 16);
+            ptrReadBuff = Marshal.AllocHGlobal((int)XramFrontUsbBlockSize);
+            Marshal.Copy(writeData, 0, ptrReadBuff, (int)XramFrontUsbBlockSize);
             apiresult = NativeMethods.FpgaWriteXRAM(handle, XramFrontUsbBlockStart, ptrReadBuff, XramFrontUsbBlockSize);
             if (apiresult == NativeMethods.ER_SUCCESS) {
                 result = true;
