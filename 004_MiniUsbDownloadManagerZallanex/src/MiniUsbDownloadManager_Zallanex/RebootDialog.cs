@@ -18,7 +18,7 @@ namespace MiniUsbDownloadManager_Zallanex
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Button btnRestartNow;
         private System.Windows.Forms.Button btnRestartLater;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label lblMessage;
         
         protected override void Dispose(bool disposing)
         {
@@ -34,7 +34,7 @@ namespace MiniUsbDownloadManager_Zallanex
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RebootDialog));
             this.btnRestartNow = new System.Windows.Forms.Button();
             this.btnRestartLater = new System.Windows.Forms.Button();
-            this.label1 = new System.Windows.Forms.Label();
+            this.lblMessage = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
             // btnRestartNow
@@ -57,14 +57,14 @@ namespace MiniUsbDownloadManager_Zallanex
             this.btnRestartLater.UseVisualStyleBackColor = true;
             this.btnRestartLater.Click += new System.EventHandler(this.btnRestartLater_Click);
             // 
-            // label1
+            // lblMessage
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(25, 22);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(250, 13);
-            this.label1.TabIndex = 2;
-            this.label1.Text = "A system restart is required to complete the change.";
+            this.lblMessage.AutoSize = true;
+            this.lblMessage.Location = new System.Drawing.Point(25, 22);
+            this.lblMessage.Name = "lblMessage";
+            this.lblMessage.Size = new System.Drawing.Size(250, 13);
+            this.lblMessage.TabIndex = 2;
+            this.lblMessage.Text = "A system restart is required to complete the change.";
             // 
             // RebootDialog
             // 
@@ -72,7 +72,7 @@ namespace MiniUsbDownloadManager_Zallanex
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.SystemColors.Control;
             this.ClientSize = new System.Drawing.Size(295, 88);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.lblMessage);
             this.Controls.Add(this.btnRestartLater);
             this.Controls.Add(this.btnRestartNow);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
