@@ -96,7 +96,7 @@ namespace UartSet {
 			com2fnc.wTransferDataLen = 3;	// 8ビット - 空き(参照時は反映されない)
 			com2fnc.dwDivisor = 240;		// 分周比 - 代入書き換え(9600bps)
 
-			bool retmcn = true;
+			bool result = true;
 
 			bool com1sum = false;
 			bool com2sum = false;
@@ -149,18 +149,18 @@ namespace UartSet {
 			//==============
 			ret = NativeMethods.FpgaReadXRAM(xrambase, XramUartBlockStart_RT, intPtr, XramUartBlockSize);
 			if (ret == 0) {
-				Marshal.Copy(intPtr, readBuff0, 0, 16);
+				Marshal.Copy(intPtr, readBuff0, 0, (int)XramUartBlockSize);
 			} else {
 				// The RT block carries no checksum test; on a failed read readBuff0 stays zeroed,
 				// so both runtime flags decode as false.
-				retmcn = false;
+				result = false;
 			}
 			//==============
 			// COM1
 			//==============
 			ret = NativeMethods.FpgaReadXRAM(xrambase, XramUartBlockStart_COM1, intPtr, XramUartBlockSize);
 			if (ret == 0) {
-				Marshal.Copy(intPtr, readBuff1, 0, 16);
+				Marshal.Copy(intPtr, readBuff1, 0, (int)XramUartBlockSize);
 				// チェックサム確認
 				byte checksum1 = GetCheckSum(readBuff1, XramUartBlockSize - 1);
 				// The checksum sits in byte 15 and covers bytes 0 to 14; a mismatch leaves the
@@ -169,27 +169,27 @@ namespace UartSet {
 					// 一致
 					com1sum = true;
 				} else {
-					retmcn = false;
+					result = false;
 				}
 			} else {
-				retmcn = false;
+				result = false;
 			}
 			//==============
 			// COM2
 			//==============
 			ret = NativeMethods.FpgaReadXRAM(xrambase, XramUartBlockStart_COM2, intPtr, XramUartBlockSize);
 			if (ret == 0) {
-				Marshal.Copy(intPtr, readBuff2, 0, 16);
+				Marshal.Copy(intPtr, readBuff2, 0, (int)XramUartBlockSize);
 				// チェックサム確認
 				byte checksum2 = GetCheckSum(readBuff2, XramUartBlockSize - 1);
 				if (checksum2 == readBuff2[XramUartBlockSize - 1]) {
 					// 一致
 					com2sum = true;
 				} else {
-					retmcn = false;
+					result = false;
 				}
 			} else {
-				retmcn = false;
+				result = false;
 			}
 			//==============
 			// FPGA呼出終了
@@ -222,7 +222,7 @@ namespace UartSet {
 			// 正常性判定
 			//==============
 			if (ret != 0) {
-				retmcn = false;
+				result = false;
 			}
 			//==============
 			// Read値の変換
@@ -387,7 +387,7 @@ namespace UartSet {
 				// COM2 divisor is little-endian in bytes 9 and 10, and its TX value is in byte 8.
 				com2fnc.dwDivisor = com2fnc.dwDivisor + readBuff2[9];
 			}
-			return retmcn;
+			return result;
 		}
 		
 		/// <summary>FPGA-XRAM書込み関数</summary>
@@ -400,7 +400,7 @@ namespace UartSet {
 		internal static bool SaveToXram(
 			bool com1runtime, NativeMethods.FPGA_COM1_FUNC_INF com1fnc,
 			bool com2runtime, NativeMethods.FPGA_COM2_FUNC_INF com2fnc) {
-			bool retmcn = true;
+			bool result = true;
 			int ret;
 
 			//==============
@@ -447,13 +447,13 @@ namespace UartSet {
 			//==============
 			ret = NativeMethods.FpgaReadXRAM(xrambase, XramUartBlockStart_COM1, intPtr, XramUartBlockSize);
 			if (ret == 0) {
-				Marshal.Copy(intPtr, readBuffer_com1, 0, 16);
+				Marshal.Copy(intPtr, readBuffer_com1, 0, (int)XramUartBlockSize);
 				// チェックサム確認
 				byte checksum1 = GetCheckSum(readBuffer_com1, XramUartBlockSize - 1);
 				// A bad checksum resets the block to all 0xFF with TX byte 1. Once the block is
 				// modified and re-summed, it is written back in full.
 				if (checksum1 != readBuffer_com1[XramUartBlockSize - 1]) {
-					for (int i = 0; i < 16; i++) {
+					for (int i = 0; i < XramUartBlockSize; i++) {
 						readBuffer_com1[i] = 0xff;
 					}
 					readBuffer_com1[2] = 1;
@@ -464,7 +464,7 @@ namespace UartSet {
 				readBuffer_com1.CopyTo(writeBuffer_com1, 0);
 			} else {
 				// エラー時は全0xFF値埋め
-				for (int i = 0; i < 16; i++) {
+				for (int i = 0; i < XramUartBlockSize; i++) {
 					readBuffer_com1[i] = 0xff;
 					writeBuffer_com1[i] = 0xff;
 				}
@@ -474,11 +474,11 @@ namespace UartSet {
 			//==============
 			ret = NativeMethods.FpgaReadXRAM(xrambase, XramUartBlockStart_COM2, intPtr, XramUartBlockSize);
 			if (ret == 0) {
-				Marshal.Copy(intPtr, readBuffer_com2, 0, 16);
+				Marshal.Copy(intPtr, readBuffer_com2, 0, (int)XramUartBlockSize);
 				// チェックサム確認
-				byte checksum1 = GetCheckSum(readBuffer_com2, XramUartBlockSize - 1);
-				if (checksum1 != readBuffer_com2[XramUartBlockSize - 1]) {
-					for (int i = 0; i < 16; i++) {
+				byte checksum2 = GetCheckSum(readBuffer_com2, XramUartBlockSize - 1);
+				if (checksum2 != readBuffer_com2[XramUartBlockSize - 1]) {
+					for (int i = 0; i < XramUartBlockSize; i++) {
 						readBuffer_com2[i] = 0xff;
 					}
 					readBuffer_com2[8] = 1;
@@ -486,7 +486,7 @@ namespace UartSet {
 				readBuffer_com2.CopyTo(writeBuffer_com2, 0);
 			} else {
 				// エラー時は全0xFF値埋め
-				for (int i = 0; i < 16; i++) {
+				for (int i = 0; i < XramUartBlockSize; i++) {
 					readBuffer_com2[i] = 0xff;
 					writeBuffer_com2[i] = 0xff;
 				}
@@ -687,20 +687,20 @@ namespace UartSet {
 			// COM1の書込み処理
 			//==============
 			if (!writeBuffer_com1.SequenceEqual(readBuffer_com1)) {
-				Marshal.Copy(writeBuffer_com1, 0, intPtr, 16);
+				Marshal.Copy(writeBuffer_com1, 0, intPtr, (int)XramUartBlockSize);
 				ret = NativeMethods.FpgaWriteXRAM(xrambase, XramUartBlockStart_COM1, intPtr, XramUartBlockSize);
 				if (ret != 0) {
-					retmcn = false;
+					result = false;
 				}
 			}
 			//==============
 			// COM2の書込み処理
 			//==============
 			if (!writeBuffer_com2.SequenceEqual(readBuffer_com2)) {
-				Marshal.Copy(writeBuffer_com2, 0, intPtr, 16);
+				Marshal.Copy(writeBuffer_com2, 0, intPtr, (int)XramUartBlockSize);
 				ret = NativeMethods.FpgaWriteXRAM(xrambase, XramUartBlockStart_COM2, intPtr, XramUartBlockSize);
 				if (ret != 0) {
-					retmcn = false;
+					result = false;
 				}
 			}
 			//==============
@@ -731,18 +731,18 @@ namespace UartSet {
 				}
 			}
 			if (ret != 0) {
-				retmcn = false;
+				result = false;
 			}
 			// False if any read, write or close step failed, even if the other port's block was
 			// saved.
-			return retmcn;
+			return result;
 		}
 
 		/// <summary>COMポート状態設定関数(SetUartState)</summary>
 		internal static bool SetUartState(
 			bool com1runtime, NativeMethods.FPGA_COM1_FUNC_INF com1fnc,
 			bool com2runtime, NativeMethods.FPGA_COM2_FUNC_INF com2fnc, ref bool vccErr) {
-			bool retmcn = true;
+			bool result = true;
 
 			vccErr = false;
 			
@@ -767,7 +767,7 @@ namespace UartSet {
 				}
 				int ret = NativeMethods.FpgaSetCOM1Func(ref com1fnc);
 				if (ret != 0) {
-					retmcn = false;
+					result = false;
 				}
 			}
 			if (!com2runtime) {		// COM2が稼働状態でなければ、COM2の機能を設定する
@@ -786,10 +786,10 @@ namespace UartSet {
 				}
 				int ret = NativeMethods.FpgaSetCOM2Func(ref com2fnc);
 				if (ret != 0) {
-					retmcn = false;
+					result = false;
 				}
 			}
-			return retmcn;
+			return result;
 		}
 		#endregion
 

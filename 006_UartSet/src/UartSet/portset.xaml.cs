@@ -304,10 +304,9 @@ namespace UartSet {
 			}
 
 			// BAUDRATE
-			int sel = baudrateCmb.SelectedIndex;
 			// Same divisor table as SetControl; no selection (-1) writes 240, the 9600 bps
 			// divisor.
-			switch (sel) {
+			switch (baudrateCmb.SelectedIndex) {
 			 case 0 : comfnc.Divisor = 1920; break;
 			 case 1 : comfnc.Divisor =  960; break;
 			 case 2 : comfnc.Divisor =  480; break;
