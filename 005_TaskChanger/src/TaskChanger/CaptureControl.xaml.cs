@@ -268,7 +268,7 @@ namespace TaskChanger
         /// "\Device\HarddiskVolume2" becomes "C:\app\x.exe". If no drive matches, the result is an
         /// empty string.
         /// </summary>
-        private string GetFileName(int processID, IntPtr hWnd)
+        private string GetFileName(int processID, IntPtr processHandle)
         {
             string fullPathName = "";
 
@@ -278,21 +278,21 @@ namespace TaskChanger
 
             {
                 StringBuilder sb = new StringBuilder(1024);
-                GetProcessImageFileName(hWnd, sb, 1024);
+                GetProcessImageFileName(processHandle, sb, 1024);
                 foreach (DriveInfo drive in DriveInfo.GetDrives())
                 {
                     StringBuilder strSBuilder = new StringBuilder(1024);
                     // DriveInfo.ToString gives a root such as "C:\"; QueryDosDevice wants the bare
                     // "C:" without the backslash.
-                    string x = drive.ToString().Remove(2);
-                    QueryDosDevice(x, strSBuilder, 1024);
+                    string driveName = drive.ToString().Remove(2);
+                    QueryDosDevice(driveName, strSBuilder, 1024);
 
                     // Only a prefix match up to a path separator counts, so a device name that
                     // appears elsewhere in the path, or that begins a longer one, is not taken as
                     // the drive.
                     if (sb.ToString().IndexOf(strSBuilder.ToString() + "\\") == 0)
                     {
-                        fullPathName = sb.ToString().Replace(strSBuilder.ToString(), x);
+                        fullPathName = sb.ToString().Replace(strSBuilder.ToString(), driveName);
                         // The first matching drive wins.
                         break;
                     }                    

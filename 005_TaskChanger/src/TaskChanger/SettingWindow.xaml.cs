@@ -22,7 +22,7 @@ namespace TaskChanger
         private const int VK_ESCAPE = 0x1b;
 
         #endregion
-        #region Enumaration
+        #region Enumeration
 
         private enum Area
         {
@@ -58,7 +58,7 @@ namespace TaskChanger
         private Rectangle[] _areaRectangle = new Rectangle[(int)Area.AREA_NUM];
         private RadioButton[] _durationRadioButton = new RadioButton[(int)Duration.DURATION_NUM];
         private RadioButton[] _startupRadioButton = new RadioButton[(int)Startup.STARTUP_NUM];
-        private OptionInfomation _defaultOptionInfo = new OptionInfomation();
+        private OptionInformation _defaultOptionInfo = new OptionInformation();
 
         /// <summary>
         /// The position of each entry must match the Area enum. The index chosen in the dialog is
@@ -83,10 +83,10 @@ namespace TaskChanger
         #region Struct
 
         /// <summary>
-        /// Holds the indexes read from the file when the dialog opened. IsChenge compares the
+        /// Holds the indexes read from the file when the dialog opened. IsChange compares the
         /// current selection against these values.
         /// </summary>
-        private struct OptionInfomation
+        private struct OptionInformation
         {
             public int areaIndex;
             public int durationIndex;
@@ -109,15 +109,15 @@ namespace TaskChanger
             InitializeImage();
             InitializeTransform();
 
-            // The control arrays are indexed by the enum values. LoadIniFile, IsChenge and
+            // The control arrays are indexed by the enum values. LoadIniFile, IsChange and
             // SaveIniFile all rely on this, so the arrays must be filled before LoadIniFile runs.
             _areaRadioButton[(int)Area.AREA_UPPER_LEFT] = areaUpperLeftButton;
             _areaRadioButton[(int)Area.AREA_UPPER_RIGHT] = areaUpperRightButton;
             _areaRadioButton[(int)Area.AREA_LOWER_LEFT] = areaLowerLeftButton;
-            _areaRadioButton[(int)Area.AREA_LOWER_RIGHT] = areaLowerRigthButton;
+            _areaRadioButton[(int)Area.AREA_LOWER_RIGHT] = areaLowerRightButton;
             _areaRectangle[(int)Area.AREA_UPPER_LEFT] = upperLeftRectangle;
             _areaRectangle[(int)Area.AREA_UPPER_RIGHT] = upperRightRectangle;
-            _areaRectangle[(int)Area.AREA_LOWER_LEFT] = lowerLeftRectrangle;
+            _areaRectangle[(int)Area.AREA_LOWER_LEFT] = lowerLeftRectangle;
             _areaRectangle[(int)Area.AREA_LOWER_RIGHT] = lowerRightRectangle;
             _durationRadioButton[(int)Duration.DURATION_1] = durationButton1;
             _durationRadioButton[(int)Duration.DURATION_2] = durationButton2;
@@ -188,7 +188,7 @@ namespace TaskChanger
             desktopRectangle.Stroke = new SolidColorBrush(App.GetNormalColor(IniFileResource.INI_SECTION_SETTING, ColorResource.INI_KEY_AREA_STROKE));
             upperLeftRectangle.Fill = new SolidColorBrush(App.GetNormalColor(IniFileResource.INI_SECTION_SETTING, ColorResource.INI_KEY_SELECT_AREA_FILL));
             upperRightRectangle.Fill = new SolidColorBrush(App.GetNormalColor(IniFileResource.INI_SECTION_SETTING, ColorResource.INI_KEY_SELECT_AREA_FILL));
-            lowerLeftRectrangle.Fill = new SolidColorBrush(App.GetNormalColor(IniFileResource.INI_SECTION_SETTING, ColorResource.INI_KEY_SELECT_AREA_FILL));
+            lowerLeftRectangle.Fill = new SolidColorBrush(App.GetNormalColor(IniFileResource.INI_SECTION_SETTING, ColorResource.INI_KEY_SELECT_AREA_FILL));
             lowerRightRectangle.Fill = new SolidColorBrush(App.GetNormalColor(IniFileResource.INI_SECTION_SETTING, ColorResource.INI_KEY_SELECT_AREA_FILL));
 
             pressHoldMenuLabel.Foreground = new SolidColorBrush(App.GetNormalColor(IniFileResource.INI_SECTION_SETTING, ColorResource.INI_KEY_MENU_TEXT));
@@ -388,9 +388,9 @@ namespace TaskChanger
         }
 
         /// <summary>
-        /// IsChenge
+        /// IsChange
         /// </summary>
-        private bool IsChenge()
+        private bool IsChange()
         {
             // Area
             for (var i = 0; i < (int)Area.AREA_NUM; i++)
@@ -512,7 +512,7 @@ namespace TaskChanger
             // opacity and keep their MouseDown handlers.
             upperLeftRectangle.Opacity = 1;
             upperRightRectangle.Opacity = 0.001;
-            lowerLeftRectrangle.Opacity = 0.001;
+            lowerLeftRectangle.Opacity = 0.001;
             lowerRightRectangle.Opacity = 0.001;
         }
 
@@ -523,7 +523,7 @@ namespace TaskChanger
         {
             upperLeftRectangle.Opacity = 0.001;
             upperRightRectangle.Opacity = 1;
-            lowerLeftRectrangle.Opacity = 0.001;
+            lowerLeftRectangle.Opacity = 0.001;
             lowerRightRectangle.Opacity = 0.001;
         }
 
@@ -534,18 +534,18 @@ namespace TaskChanger
         {
             upperLeftRectangle.Opacity = 0.001;
             upperRightRectangle.Opacity = 0.001;
-            lowerLeftRectrangle.Opacity = 1;
+            lowerLeftRectangle.Opacity = 1;
             lowerRightRectangle.Opacity = 0.001;
         }
 
         /// <summary>
         /// Area selection is changed.
         /// </summary>
-        private void areaLowerRigthButton_Checked(object sender, RoutedEventArgs e)
+        private void areaLowerRightButton_Checked(object sender, RoutedEventArgs e)
         {
             upperLeftRectangle.Opacity = 0.001;
             upperRightRectangle.Opacity = 0.001;
-            lowerLeftRectrangle.Opacity = 0.001;
+            lowerLeftRectangle.Opacity = 0.001;
             lowerRightRectangle.Opacity = 1;
         }
 
@@ -556,7 +556,7 @@ namespace TaskChanger
         {
             // The prompt appears only when the selection differs from what was loaded. Otherwise
             // the window closes straight away.
-            if (IsChenge())
+            if (IsChange())
             {
                 var result = MessageBox.Show(App.GetLocalizeString(IniFileResource.INI_SECTION_MESSAGE,LanguageResource.INI_KEY_SAVE_FILE_MESSAGE), App.GetLocalizeString(IniFileResource.INI_SECTION_MESSAGE, LanguageResource.INI_KEY_QUESTION_TITLE), MessageBoxButton.YesNoCancel, MessageBoxImage.Question);
                 // Yes saves and then closes. No closes without saving. Cancel keeps the dialog
@@ -589,14 +589,14 @@ namespace TaskChanger
             areaUpperRightButton.IsChecked = true;
         }
 
-        private void lowerLeftRectrangle_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        private void lowerLeftRectangle_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             areaLowerLeftButton.IsChecked = true;
         }
 
         private void lowerRightRectangle_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            areaLowerRigthButton.IsChecked = true;
+            areaLowerRightButton.IsChecked = true;
         }
 
         /// <summary>
