@@ -146,10 +146,10 @@ namespace LaunChanger
             }
             else
             {
-                System.Windows.Forms.Screen primarySrc = System.Windows.Forms.Screen.PrimaryScreen;
-                if (primarySrc != null)
+                System.Windows.Forms.Screen primaryScreen = System.Windows.Forms.Screen.PrimaryScreen;
+                if (primaryScreen != null)
                 {
-                    this._rect = primarySrc.Bounds;
+                    this._rect = primaryScreen.Bounds;
                 }
                 else
                 {
@@ -325,16 +325,14 @@ namespace LaunChanger
             App.TraceRestartSeq("SystemEvents_DisplaySettingsChanged");
 
             // 最小化されていた場合は、再起動後も最小化のままにする。
-            bool isMinimized = true;
+            bool isNormal = true;
             // This stays Empty while minimized, because the window's position then does not
             // reflect a real display.
             System.Drawing.Rectangle currentScreen = System.Drawing.Rectangle.Empty;
             if (this.WindowState == System.Windows.WindowState.Minimized)
             {
-                // The flag is inverted relative to its name: it is false exactly when the window
-                // was minimized. App.Application_Restart receives it in that sense, so flipping it
-                // here would change how the shell returns after a restart.
-                isMinimized = false;
+                // False exactly when the window was minimized, as App.Application_Restart expects.
+                isNormal = false;
             }
             else
             {
@@ -343,9 +341,9 @@ namespace LaunChanger
             }
 
             // Minimize before restarting so the old shell is not left visible over the new one.
-            // The captured isMinimized and currentScreen tell the restart how to come back.
+            // The captured isNormal and currentScreen tell the restart how to come back.
             this.WindowState = System.Windows.WindowState.Minimized;
-            App.Application_Restart(isMinimized, currentScreen);
+            App.Application_Restart(isNormal, currentScreen);
         }
 
         #endregion
@@ -608,10 +606,10 @@ namespace LaunChanger
         /// <param name="rect">ウィンドウサイズを表す矩形</param>
         protected void SetWindowRect(System.Drawing.Rectangle rect)
         {
-            this.Left = (double)rect.Left;
-            this.Top = (double)rect.Top;
-            this.Width = (double)rect.Width;
-            this.Height = (double)rect.Height;
+            this.Left = rect.Left;
+            this.Top = rect.Top;
+            this.Width = rect.Width;
+            this.Height = rect.Height;
         }
         #endregion
     }

@@ -31,8 +31,8 @@ namespace LaunChanger
         }
         AnimationType _animationType;
 
-        System.Windows.Media.Brush _defaultFillBruh;
-        System.Windows.Media.Brush _defaultStrokeBruh;
+        System.Windows.Media.Brush _defaultFillBrush;
+        System.Windows.Media.Brush _defaultStrokeBrush;
 
         System.Windows.Media.Brush _normalFillBrush;
         System.Windows.Media.Brush _normalStrokeBrush;
@@ -102,9 +102,9 @@ namespace LaunChanger
         /// </summary>
         public void InitializeColor()
         {
-            this._defaultFillBruh = App.GetVerticalLinearBrush(App.GetNormalColor(LaunChanger.Properties.IniFileResource.INI_SECTION_COMMON, LaunChanger.Properties.ColorResource.INI_KEY_DEFAULT_ICON_FILL + "1"),
+            this._defaultFillBrush = App.GetVerticalLinearBrush(App.GetNormalColor(LaunChanger.Properties.IniFileResource.INI_SECTION_COMMON, LaunChanger.Properties.ColorResource.INI_KEY_DEFAULT_ICON_FILL + "1"),
                 App.GetNormalColor(LaunChanger.Properties.IniFileResource.INI_SECTION_COMMON, LaunChanger.Properties.ColorResource.INI_KEY_DEFAULT_ICON_FILL + "2"));
-            this._defaultStrokeBruh = App.GetVerticalLinearBrush(App.GetNormalColor(LaunChanger.Properties.IniFileResource.INI_SECTION_COMMON, LaunChanger.Properties.ColorResource.INI_KEY_DEFAULT_ICON_STROKE + "1"),
+            this._defaultStrokeBrush = App.GetVerticalLinearBrush(App.GetNormalColor(LaunChanger.Properties.IniFileResource.INI_SECTION_COMMON, LaunChanger.Properties.ColorResource.INI_KEY_DEFAULT_ICON_STROKE + "1"),
                 App.GetNormalColor(LaunChanger.Properties.IniFileResource.INI_SECTION_COMMON, LaunChanger.Properties.ColorResource.INI_KEY_DEFAULT_ICON_STROKE + "2"));
 
             this._normalFillBrush = App.GetVerticalLinearBrush(App.GetNormalColor(LaunChanger.Properties.IniFileResource.INI_SECTION_COMMON, LaunChanger.Properties.ColorResource.INI_KEY_NORMAL_ICON_FILL + "1"),
@@ -303,7 +303,7 @@ namespace LaunChanger
 
             System.Windows.Media.Brush numberBrush = new System.Windows.Media.SolidColorBrush(App.GetNormalColor(LaunChanger.Properties.IniFileResource.INI_SECTION_COMMON,
                 LaunChanger.Properties.ColorResource.INI_KEY_NUMBER_BUTTON_FILL));
-            System.Windows.Media.Brush numberStorke = new System.Windows.Media.SolidColorBrush(App.GetNormalColor(LaunChanger.Properties.IniFileResource.INI_SECTION_COMMON,
+            System.Windows.Media.Brush numberStroke = new System.Windows.Media.SolidColorBrush(App.GetNormalColor(LaunChanger.Properties.IniFileResource.INI_SECTION_COMMON,
                 LaunChanger.Properties.ColorResource.INI_KEY_NUMBER_BUTTON_STROKE));
             System.Windows.Media.Brush numberText = new System.Windows.Media.SolidColorBrush(App.GetNormalColor(LaunChanger.Properties.IniFileResource.INI_SECTION_COMMON,
                 LaunChanger.Properties.ColorResource.INI_KEY_NUMBER_BUTTON_TEXT));
@@ -315,7 +315,7 @@ namespace LaunChanger
                 _numberList[ctr].buttonLabel.Content = (ctr + 1).ToString();
                 _numberList[ctr].buttonLabel.FontSize = 40;
                 _numberList[ctr].buttonBody.Background = numberBrush;
-                _numberList[ctr].buttonBody.BorderBrush = numberStorke;
+                _numberList[ctr].buttonBody.BorderBrush = numberStroke;
                 _numberList[ctr].buttonLabel.Foreground = numberText;
             }
         }
@@ -840,8 +840,8 @@ namespace LaunChanger
         {
             if (!info.IsInfoSetting())
             {
-                cubeIcon.buttonBody.Background = this._defaultFillBruh;
-                cubeIcon.buttonBody.BorderBrush = this._defaultStrokeBruh;
+                cubeIcon.buttonBody.Background = this._defaultFillBrush;
+                cubeIcon.buttonBody.BorderBrush = this._defaultStrokeBrush;
                 cubeIcon.topmostRectangle.Visibility = System.Windows.Visibility.Hidden;
                 return;
             }

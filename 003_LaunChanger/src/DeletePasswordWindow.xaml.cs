@@ -191,8 +191,8 @@ namespace LaunChanger
             WindowUtility.DisableSystemMenu(handle);
             WindowUtility.SetTopMost(handle);
 
-            HwndSource hwndSorce = HwndSource.FromHwnd(handle);
-            hwndSorce.AddHook(new HwndSourceHook(WndProc));
+            HwndSource hwndSource = HwndSource.FromHwnd(handle);
+            hwndSource.AddHook(new HwndSourceHook(WndProc));
 
             if (Owner != null)
             {

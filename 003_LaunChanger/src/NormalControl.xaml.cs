@@ -30,7 +30,7 @@ namespace LaunChanger
         /// <summary>
         /// ツールのキューブ押下時のコールバック（ツールiniのパスを渡す）
         /// </summary>
-        public delegate void ucToolIonButtonPush(object sender, EventArgs e, string iniFilePath);
+        public delegate void ucToolIconButtonPush(object sender, EventArgs e, string iniFilePath);
 
         #endregion
 
@@ -62,7 +62,7 @@ namespace LaunChanger
         /// <summary>
         /// ツールのキューブが押された
         /// </summary>
-        public event ucToolIonButtonPush OnToolIconButtonPush;
+        public event ucToolIconButtonPush OnToolIconButtonPush;
 
         /// <summary>
         /// ロック画面が押された

@@ -128,7 +128,7 @@ namespace LaunChanger
             waitButtonControl.buttonLabel.FontSize = 22;
 
             // The prompt is shown until SetStartupInformation puts in a file name.
-            pathTextBox.Text = App.GetLocalizeString(Properties.IniFileResource.INI_SECTION_STARTUP, Properties.LanguageResource.INI_KEY_Push_STRING);
+            pathTextBox.Text = App.GetLocalizeString(Properties.IniFileResource.INI_SECTION_STARTUP, Properties.LanguageResource.INI_KEY_PUSH_STRING);
         }
 
         /// <summary>
@@ -153,9 +153,9 @@ namespace LaunChanger
             // Null, empty and the placeholder prompt itself are treated alike, so feeding back a
             // value that GetStartupInformation produced, or one saved with the prompt, shows the
             // prompt again instead of a file called after it.
-            if (info.strPath == null || info.strPath == "" || info.strPath == App.GetLocalizeString(Properties.IniFileResource.INI_SECTION_STARTUP, Properties.LanguageResource.INI_KEY_Push_STRING))
+            if (info.strPath == null || info.strPath == "" || info.strPath == App.GetLocalizeString(Properties.IniFileResource.INI_SECTION_STARTUP, Properties.LanguageResource.INI_KEY_PUSH_STRING))
             {
-                pathTextBox.Text = App.GetLocalizeString(Properties.IniFileResource.INI_SECTION_STARTUP, Properties.LanguageResource.INI_KEY_Push_STRING);
+                pathTextBox.Text = App.GetLocalizeString(Properties.IniFileResource.INI_SECTION_STARTUP, Properties.LanguageResource.INI_KEY_PUSH_STRING);
                 pathTextBox.TextAlignment = TextAlignment.Center;
                 detailTextBlock.Text = "";
             }
@@ -215,7 +215,7 @@ namespace LaunChanger
 
             // This runs after both branches above, so the colour follows the text actually shown:
             // grey for the prompt, black for a chosen file.
-            if (pathTextBox.Text != App.GetLocalizeString(Properties.IniFileResource.INI_SECTION_STARTUP, Properties.LanguageResource.INI_KEY_Push_STRING))
+            if (pathTextBox.Text != App.GetLocalizeString(Properties.IniFileResource.INI_SECTION_STARTUP, Properties.LanguageResource.INI_KEY_PUSH_STRING))
             {
                 pathTextBox.Foreground = new SolidColorBrush(Colors.Black);
             }
@@ -244,7 +244,7 @@ namespace LaunChanger
             // The placeholder prompt, not an empty box, marks "no program chosen", so it is mapped
             // back to an empty path. A real file whose name equals the prompt text would also read
             // as empty.
-            if (pathTextBox.Text == App.GetLocalizeString(Properties.IniFileResource.INI_SECTION_STARTUP, Properties.LanguageResource.INI_KEY_Push_STRING))
+            if (pathTextBox.Text == App.GetLocalizeString(Properties.IniFileResource.INI_SECTION_STARTUP, Properties.LanguageResource.INI_KEY_PUSH_STRING))
             {
                 info.strPath = "";
             }
@@ -438,9 +438,9 @@ namespace LaunChanger
                 // For a text height of 20 the rectangle is 50 high.
                 _textBlockHeight = detailTextBlock.ActualHeight + 30;
                 // When no file is chosen, the popup shows the prompt rather than an empty box.
-                if (pathTextBox.Text == App.GetLocalizeString(Properties.IniFileResource.INI_SECTION_STARTUP, Properties.LanguageResource.INI_KEY_Push_STRING))
+                if (pathTextBox.Text == App.GetLocalizeString(Properties.IniFileResource.INI_SECTION_STARTUP, Properties.LanguageResource.INI_KEY_PUSH_STRING))
                 {
-                    _textBoxPath = App.GetLocalizeString(Properties.IniFileResource.INI_SECTION_STARTUP, Properties.LanguageResource.INI_KEY_Push_STRING);
+                    _textBoxPath = App.GetLocalizeString(Properties.IniFileResource.INI_SECTION_STARTUP, Properties.LanguageResource.INI_KEY_PUSH_STRING);
                 }
                 else
                 {

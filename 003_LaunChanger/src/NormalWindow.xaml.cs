@@ -437,7 +437,7 @@ namespace LaunChanger
             NormalControl comp = new NormalControl(this, animationType, this._currentPageNumber, this._pageNumber);
             comp.OnStoryboardCompleted += new EventHandler(this.NormalControl_OnStoryboardCompleted);
 
-            comp.OnToolIconButtonPush += new NormalControl.ucToolIonButtonPush(this.NormalControl_OnToolIconButtonPush);
+            comp.OnToolIconButtonPush += new NormalControl.ucToolIconButtonPush(this.NormalControl_OnToolIconButtonPush);
             comp.OnPageLockButtonPush += new RoutedEventHandler(this.NormalControl_OnPageLockButtonPush);
             comp.OnLabelPreviewMouseDown += new RoutedEventHandler(this.NormalControl_OnLabelMouseDown);
             comp.OnLabelMouseUp += new RoutedEventHandler(this.NormalControl_OnLabelMouseUp);

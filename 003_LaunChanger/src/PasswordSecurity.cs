@@ -44,7 +44,7 @@ namespace LaunChanger
         {
             return IniFileUtility.GetStringFromIniFile(App.OptionIniPath,
                 PasswordSecurity.GetTypeString(type),
-                IniFileResource.INI_KEY_SECURITY_LENGHT) == "1";
+                IniFileResource.INI_KEY_SECURITY_LENGTH) == "1";
         }
 
         public static bool GetCharacter(PasswordSecurity.PasswordType type)

@@ -459,7 +459,7 @@ namespace LaunChanger
             // セキュリティを保存
             string sectionString = PasswordSecurity.GetTypeString(_type);
             result &= ApplicationCommon.IniFileUtility.WriteStringToIniFile(App.OptionIniPath, sectionString, Properties.IniFileResource.INI_KEY_SECURITY_DURATION, levelString.ToString());
-            result &= ApplicationCommon.IniFileUtility.WriteStringToIniFile(App.OptionIniPath, sectionString, Properties.IniFileResource.INI_KEY_SECURITY_LENGHT, levelString.ToString());
+            result &= ApplicationCommon.IniFileUtility.WriteStringToIniFile(App.OptionIniPath, sectionString, Properties.IniFileResource.INI_KEY_SECURITY_LENGTH, levelString.ToString());
             result &= ApplicationCommon.IniFileUtility.WriteStringToIniFile(App.OptionIniPath, sectionString, Properties.IniFileResource.INI_KEY_SECURITY_CHARACTER, levelString.ToString());
             return result;
         }

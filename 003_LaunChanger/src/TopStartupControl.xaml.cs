@@ -33,7 +33,7 @@ namespace LaunChanger
         public void InitializeColor()
         {
             // The separator lines reuse the first color of the add button fill gradient.
-            Brush lineBrush = new SolidColorBrush(App.GetNormalColor(IniFileResource.INI_SECTION_STARTUP, ColorResource.INI_KEY_ADD_BUTTON_FILL + (int)(1)));
+            Brush lineBrush = new SolidColorBrush(App.GetNormalColor(IniFileResource.INI_SECTION_STARTUP, ColorResource.INI_KEY_ADD_BUTTON_FILL + 1));
             topLineRectangle.Fill = lineBrush;
             topLineRectangle.Stroke = lineBrush;
             lineRectangle.Fill = lineBrush;
@@ -99,7 +99,7 @@ namespace LaunChanger
             waitButtonControl.buttonLabel.FontSize = 22;
             // The prompt text marks an empty row; SetStartupInformation, GetStartupInformation and
             // DetailButton_Push all compare against this exact string.
-            pathTextBox.Text = App.GetLocalizeString(IniFileResource.INI_SECTION_STARTUP, LanguageResource.INI_KEY_Push_STRING);
+            pathTextBox.Text = App.GetLocalizeString(IniFileResource.INI_SECTION_STARTUP, LanguageResource.INI_KEY_PUSH_STRING);
         }
         public void InitializeImage()
         {
@@ -115,9 +115,9 @@ namespace LaunChanger
             // The localized prompt text counts as "no path", so a stored value equal to the prompt
             // is treated like null or empty and the prompt is shown centered instead of a file
             // name.
-            if (info.strPath == null || info.strPath == "" || info.strPath == App.GetLocalizeString(IniFileResource.INI_SECTION_STARTUP, LanguageResource.INI_KEY_Push_STRING))
+            if (info.strPath == null || info.strPath == "" || info.strPath == App.GetLocalizeString(IniFileResource.INI_SECTION_STARTUP, LanguageResource.INI_KEY_PUSH_STRING))
             {
-                pathTextBox.Text = App.GetLocalizeString(IniFileResource.INI_SECTION_STARTUP, LanguageResource.INI_KEY_Push_STRING);
+                pathTextBox.Text = App.GetLocalizeString(IniFileResource.INI_SECTION_STARTUP, LanguageResource.INI_KEY_PUSH_STRING);
                 pathTextBox.TextAlignment = TextAlignment.Center;
                 detailTextBlock.Text = "";
             }
@@ -184,7 +184,7 @@ namespace LaunChanger
             }
             // Compared against the prompt text rather than the stored path, so the gray prompt
             // color also applies when the caller passed the prompt itself.
-            if (pathTextBox.Text != App.GetLocalizeString(IniFileResource.INI_SECTION_STARTUP, LanguageResource.INI_KEY_Push_STRING))
+            if (pathTextBox.Text != App.GetLocalizeString(IniFileResource.INI_SECTION_STARTUP, LanguageResource.INI_KEY_PUSH_STRING))
             {
                 pathTextBox.Foreground = new SolidColorBrush(Colors.Black);
             }
@@ -208,7 +208,7 @@ namespace LaunChanger
                 info.stType = ApplicationCommon.StartupInformation.StartupType.TYPE_TIME;
             }
             // The prompt text is never returned as a path; it becomes an empty string.
-            if (pathTextBox.Text == App.GetLocalizeString(IniFileResource.INI_SECTION_STARTUP, LanguageResource.INI_KEY_Push_STRING))
+            if (pathTextBox.Text == App.GetLocalizeString(IniFileResource.INI_SECTION_STARTUP, LanguageResource.INI_KEY_PUSH_STRING))
             {
                 info.strPath = "";
             }
@@ -347,10 +347,10 @@ namespace LaunChanger
                 // Popup height is the text's measured height plus 30 of padding; e.g. a 40-high
                 // text gives a 70-high rectangle. The height is read while the text block is still
                 // hidden, which keeps its layout size, unlike Collapsed.
-                _textBlockHeight = detailTextBlock.ActualHeight + (double)(30);
-                if (pathTextBox.Text == App.GetLocalizeString(IniFileResource.INI_SECTION_STARTUP, LanguageResource.INI_KEY_Push_STRING))
+                _textBlockHeight = detailTextBlock.ActualHeight + 30;
+                if (pathTextBox.Text == App.GetLocalizeString(IniFileResource.INI_SECTION_STARTUP, LanguageResource.INI_KEY_PUSH_STRING))
                 {
-                    _textBoxPath = App.GetLocalizeString(IniFileResource.INI_SECTION_STARTUP, LanguageResource.INI_KEY_Push_STRING);
+                    _textBoxPath = App.GetLocalizeString(IniFileResource.INI_SECTION_STARTUP, LanguageResource.INI_KEY_PUSH_STRING);
                 }
                 else
                 {

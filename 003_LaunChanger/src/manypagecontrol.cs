@@ -592,7 +592,7 @@ namespace LaunChanger
 			{
 				case AnimationType.SHOW_ANIMATION:
 					HideControls();
-					showAnimation();
+					ShowAnimation();
 					break;
 				case AnimationType.NEXT_ANIMATION:
 					HideControls();
@@ -1130,7 +1130,7 @@ namespace LaunChanger
 			ShowControls();
 		}
 
-		private void showAnimation()
+		private void ShowAnimation()
 		{
 			// たいへんめんどくさいですが、こように
 			// (1)Storyboardののインスタンス生成

@@ -413,9 +413,9 @@ namespace LaunChanger.Properties {
             }
         }
         
-        internal static string INI_KEY_SECURITY_LENGHT {
+        internal static string INI_KEY_SECURITY_LENGTH {
             get {
-                return ResourceManager.GetString("INI_KEY_SECURITY_LENGHT", resourceCulture);
+                return ResourceManager.GetString("INI_KEY_SECURITY_LENGTH", resourceCulture);
             }
         }
         

@@ -365,9 +365,9 @@ namespace LaunChanger.Properties {
             }
         }
         
-        internal static string INI_KEY_Push_STRING {
+        internal static string INI_KEY_PUSH_STRING {
             get {
-                return ResourceManager.GetString("INI_KEY_Push_STRING", resourceCulture);
+                return ResourceManager.GetString("INI_KEY_PUSH_STRING", resourceCulture);
             }
         }
         
