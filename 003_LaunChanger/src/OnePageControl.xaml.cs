@@ -196,18 +196,16 @@ namespace LaunChanger
             if (toolMax > toolNumber) { toolMax = toolNumber; }
 
             // Tool numbers in the settings file are one-based, so slot i reads tool i + 1.
-            int temp = toolIndex;
-
             for (int i = 0; i < 11; i++)
             {
                 _programInfo[i] = new ApplicationCommon.ProgramInformation();
 
-                if (temp <= toolMax)
+                if (toolIndex <= toolMax)
                 {
-                    _programInfo[i].Load(_iniFilePath, temp);
+                    _programInfo[i].Load(_iniFilePath, toolIndex);
                 }
 
-                temp++;
+                toolIndex++;
             }
 
             _toolTipType = App.GetToolTipType(ApplicationCommon.IniFileUtility.GetStringFromIniFile(_iniFilePath,
@@ -243,7 +241,7 @@ namespace LaunChanger
                 this.SetImage(_cubeList[index], _programInfo[index]);
                 this.SetToolTip(index, _programInfo[index]);
                 this.SetColor(_cubeList[index], _programInfo[index]);
-            }catch(Exception e){ }
+            }catch(Exception){ }
         }
 
         /// <summary>
@@ -292,7 +290,7 @@ namespace LaunChanger
 
                 cubeIcon.buttonImage.Source = image;
             }
-            catch (Exception e)
+            catch (Exception)
             {
             }
         }
