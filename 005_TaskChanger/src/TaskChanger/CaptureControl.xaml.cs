@@ -83,7 +83,7 @@ namespace TaskChanger
 
         #endregion
 
-        #region constructer
+        #region constructor
 
         /// <summary>
         /// The handle and title must be set before SetCapture runs, because it reads both.

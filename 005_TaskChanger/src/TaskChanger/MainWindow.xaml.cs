@@ -30,7 +30,7 @@ namespace TaskChanger
 
         #endregion
 
-        #region constructer
+        #region constructor
 
         public MainWindow()
         {
