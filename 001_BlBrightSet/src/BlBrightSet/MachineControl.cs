@@ -220,7 +220,7 @@ namespace BlBrightSet
                     // 成功
                     break;
                 }
-                else if (-4 != iret)
+                else if (NativeMethods.ER_USB2XX_POWER != iret)
                 {
                     // 失敗
                     return false;
@@ -347,7 +347,7 @@ namespace BlBrightSet
                     // 成功
                     break;
                 }
-                else if (-4 != iret)
+                else if (NativeMethods.ER_USB2XX_POWER != iret)
                 {
                     // 失敗
                     return false;
