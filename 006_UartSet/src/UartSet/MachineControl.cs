@@ -114,7 +114,7 @@ namespace UartSet {
 				ret = NativeMethods.FpgaInitXRAM(ref xrambase, 8);
 				if (ret == 0) {
 					break;
-				} else if (ret != -4) {
+				} else if (ret != NativeMethods.ER_USB2XX_POWER) {
 					return false;
 				} else {
 					int apiend_fpga = (Environment.TickCount) & int.MaxValue;
@@ -413,7 +413,7 @@ namespace UartSet {
 				ret = NativeMethods.FpgaInitXRAM(ref xrambase, 8);
 				if (ret == 0) {
 					break;
-				} else if (ret != -4) {
+				} else if (ret != NativeMethods.ER_USB2XX_POWER) {
 					// Same open-with-retry rule as LoadFromXram: only -4 is retried, for up to
 					// FpgaApiTimeout milliseconds.
 					return false;
